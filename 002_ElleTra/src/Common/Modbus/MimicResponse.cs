@@ -1,0 +1,25 @@
+namespace IED
+{
+    using System;
+    using Es.Devices.Common;
+    using Es.Devices.Common.Protocols.Modbus;
+    using Es.Devices.Common.Protocols.Modbus.Tlw;
+
+    public class ModbusReadMimicElementResponse : ModbusResponse
+    {
+        protected override int GetExpectedLength()
+        {
+            return 0;
+        }
+
+        protected override int GetActualLength(byte[] bytes)
+        {
+            if (bytes.Length <= 3)
+            {
+                return 0;
+            }
+
+            return BitConverter.ToUInt16(bytes, 2) + 6;
+        }
+    }
+}

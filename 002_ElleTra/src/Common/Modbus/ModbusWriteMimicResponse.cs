@@ -1,0 +1,22 @@
+namespace IED
+{
+    using Es.Devices.Common;
+    using Es.Devices.Common.Protocols.Modbus;
+    using Es.Devices.Common.Protocols.Modbus.Tlw;
+
+    public class ModbusWriteMimicElementResponse : ModbusResponse
+    {
+        protected override int GetExpectedLength()
+        {
+            return 6;
+        }
+    }
+
+    public class ModbusWriteMimicElementImageResponse : ModbusResponse
+    {
+        protected override int GetExpectedLength()
+        {
+            return 7;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace IED
+{
+    using Es.Devices.Common;
+    using Es.Devices.Common.Protocols.Modbus;
+    using Es.Devices.Common.Protocols.Modbus.Tlw;
+
+    public class ModbusWriteMimicTouchResponse : ModbusResponse
+    {
+        protected override int GetExpectedLength()
+        {
+            return 8;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace IED
+{
+    using System;
+    using Es.Devices.Common;
+    using Es.Devices.Common.Protocols.Modbus;
+
+    public class ModbusWriteMimicTouchDataRequest : ModbusRequestBase
+    {
+        public const byte MAX_REG_MODBUS = 0x7B; // Максимум 123 регистра в запросе Modbus
+        public ModbusWriteMimicTouchDataRequest(byte command, byte[] data, ref UInt16 startAddress)
+            : base((data.Length - startAddress) >= 246 ? 0xFF : data.Length - startAddress + 9, 0, command)
+        {
+            Packet[2] = (byte)((startAddress >> 1) >> 8 & 0xFF);
+            Packet[3] = (byte)((startAddress >> 1) & 0xFF);
+            Packet[5] = 0x7B;
+            Packet[6] = 0xF6;
+            if (data.Length - startAddress >= 246)
+            {
+                Array.Copy(data, startAddress, Packet, 7, 246);
+                startAddress += 246;
+            }
+            else
+            {
+                Packet[4] = (byte)(((data.Length - startAddress + 1) >> 1) >> 8 & 0xFF);
+                Packet[5] = (byte)(((data.Length - startAddress + 1) >> 1) & 0xFF);
+                Array.Copy(data, startAddress, Packet, 7, data.Length - startAddress - 2);
+                startAddress = (ushort)data.Length;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace IED.MimicDiagram
+{
+    /// <summary>
+    /// Выравнивание
+    /// </summary>
+    public enum Align
+    {
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElleTra
+{
+    public enum DeviceActionType
+    {
+        Connect,
+        ReadConfiguration,
+        WriteConfiguration,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace ElleTra
+{
+    [XmlRoot("Settings")]
+    public class CultureSettings
+    {
+        public string Language { get; set; }
+
+        public CultureSettings()
+        {
+        }
+    }
+}

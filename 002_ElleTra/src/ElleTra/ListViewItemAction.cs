@@ -1,0 +1,14 @@
+namespace SolvoZa
+{
+    public enum ListViewItemAction
+    {
+        Move,
+        Copy,
+    }
+
+    public enum ListViewItemMoveDirection
+    {
+        Up,
+        Down,
+    }
+}

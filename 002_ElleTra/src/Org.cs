@@ -1,0 +1,7 @@
+namespace SolvoZa
+{
+    public interface IValidatable
+    {
+        bool IsValid();
+    }
+}

@@ -1,0 +1,16 @@
+namespace IED
+{
+    using System;
+
+    public class InvalidIndicatorVersionException : Exception
+    {
+        public InvalidIndicatorVersionException()
+        {
+        }
+
+        public InvalidIndicatorVersionException(string message)
+            : base(message)
+        {
+        }
+    }
+}
