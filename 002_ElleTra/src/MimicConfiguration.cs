@@ -1,7 +1,6 @@
 using System;
 using Es.Devices.Common.Protocols.Modbus;
 using SolvoZa;
-using SolvoZa.IED.DeviceTypes.Indicators;
 
 namespace IED
 {

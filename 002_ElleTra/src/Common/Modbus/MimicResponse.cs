@@ -3,7 +3,6 @@ namespace IED
     using System;
     using Es.Devices.Common;
     using Es.Devices.Common.Protocols.Modbus;
-    using Es.Devices.Common.Protocols.Modbus.Tlw;
 
     public class ModbusReadMimicElementResponse : ModbusResponse
     {

@@ -2,7 +2,6 @@ namespace IED
 {
     using Es.Devices.Common;
     using Es.Devices.Common.Protocols.Modbus;
-    using Es.Devices.Common.Protocols.Modbus.Tlw;
 
     public class ModbusReadMimicTouchResponse : ModbusResponse
     {

@@ -470,7 +470,7 @@ namespace ElleTra
                 if (columnIndex == colSettingEnabled.Index)
                     setting.Enabled = (Boolean)value;
                 else if (columnIndex == colSettingTrigger.Index)
-                    setting.Trigger = colSettingTrigger.Items.IndexOf(value) == 0 ? TouchSettingTrigger.Less : TouchSettingTrigger.Great;
+                    setting.Trigger = colSettingTrigger.Items.IndexOf(value) == 0 ? TouchSettingTrigger.Lower : TouchSettingTrigger.Raise;
                 else if (columnIndex == colSettingValue.Index)
                     setting.Value = (Single)value;
                 else if (columnIndex == colSettingHysteresis.Index)

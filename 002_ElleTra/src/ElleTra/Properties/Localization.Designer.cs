@@ -407,6 +407,12 @@ namespace ElleTra.Properties {
             }
         }
         
+        internal static string NotSet {
+            get {
+                return ResourceManager.GetString("NotSet", resourceCulture);
+            }
+        }
+        
         internal static string Off {
             get {
                 return ResourceManager.GetString("Off", resourceCulture);

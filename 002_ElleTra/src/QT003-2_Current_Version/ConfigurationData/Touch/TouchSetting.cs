@@ -59,7 +59,7 @@ namespace IED
             Emergency = (value & 0x02) == 0x02;
             Color.Flashing = (value & 0x04) == 0x04;
             Trigger = (value & 0x08) == 0x08 
-                ? TouchSettingTrigger.Drop : TouchSettingTrigger.Raise;
+                ? TouchSettingTrigger.Raise : TouchSettingTrigger.Lower;
         }
     }
 }
