@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ElleTra.Properties;
 using IED;
-using IED.Exceptions;
 using IED.MimicDiagram;
 
 namespace ElleTra

@@ -105,7 +105,7 @@ namespace ElleTra
             }
         }
 
-        public MimicDiagram.TouchElement[] GetMimicElements()
+        public IED.MimicDiagram.TouchElement[] GetMimicElements()
         {
             return pMimicTouchEditor.GetMimicElements();
         }
@@ -522,7 +522,7 @@ namespace ElleTra
             }
         }
 
-        public void SetMimicDiagram(TouchConfiguration cfg, IList<MimicDiagram.TouchElement> elements)
+        public void SetMimicDiagram(TouchConfiguration cfg, IList<IED.MimicDiagram.TouchElement> elements)
         {
             pMimicTouchEditor.SetMimicElements(cfg, elements);
         }

@@ -1,7 +1,6 @@
 namespace ElleTra
 {
     using ElleTra.Properties;
-    using EsApplication;
     using IED;
     using IED.MimicDiagram;
     using System;
@@ -48,7 +47,7 @@ namespace ElleTra
                 FormBorderStyle = FormBorderStyle.None,
                 ShowIcon = false,
                 ShowInTaskbar = false,
-                Size = Screen.AllScreens.Select(x => x.Bounds.Size)
+                Size = System.Windows.Forms.Screen.AllScreens.Select(x => x.Bounds.Size)
                     .Aggregate((x, y) => new Size(x.Width + y.Width, Math.Max(x.Height, y.Height))),
                 TransparencyKey = Color.Turquoise
             };

@@ -1,5 +1,6 @@
 namespace SolvoZa
 {
+    using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
@@ -125,6 +126,27 @@ namespace SolvoZa
 
 
         // Protected methods
+
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            base.OnCellValidating(e);
+
+            // Mono raises CellValidated before it commits the edited value (and raises no CellParsing):
+            // commit it here, through CellParsing, so that CellValidated handlers read the new value
+            DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
+            if (e.Cancel || !cell.IsInEditMode || !(cell is DataGridViewTextBoxCell) || Type.GetType("Mono.Runtime") == null)
+                return;
+            var parsing = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, cell.EditedFormattedValue,
+                Columns[e.ColumnIndex].ValueType ?? typeof(string), cell.InheritedStyle);
+            OnCellParsing(parsing);
+            try
+            {
+                cell.Value = parsing.ParsingApplied ? parsing.Value : cell.ParseFormattedValue(parsing.Value, cell.InheritedStyle, null, null);
+            }
+            catch (Exception)
+            {
+            }
+        }
 
         protected override void OnCellValidated(DataGridViewCellEventArgs e)
         {

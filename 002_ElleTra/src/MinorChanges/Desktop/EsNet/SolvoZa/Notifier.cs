@@ -326,7 +326,7 @@ namespace SolvoZa
                         _statusLabel.Notify(message);
                     else
                         // Invoke asynchronously
-                        statusStrip.BeginInvoke(new Velveza.DataHandling.StringCallback(Show), message);
+                        statusStrip.BeginInvoke(new StringCallback(Show), message);
                 }
             }
         }

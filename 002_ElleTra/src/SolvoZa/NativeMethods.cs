@@ -1,0 +1,49 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace SolvoZa
+{
+    /// <summary>
+    /// Вызовы user32; где user32 нет (Mono), то же делается средствами Windows Forms
+    /// </summary>
+    internal static class NativeMethods
+    {
+        [DllImport("user32.dll", EntryPoint = "ShowWindow")]
+        static extern bool ShowWindowUser32(IntPtr hWnd, int nCmdShow);
+
+        [DllImport("user32.dll", EntryPoint = "SetWindowPos")]
+        static extern bool SetWindowPosUser32(int hWnd, int hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
+
+        internal static bool ShowWindow(IntPtr hWnd, int nCmdShow)
+        {
+            try
+            {
+                return ShowWindowUser32(hWnd, nCmdShow);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                Control control = Control.FromHandle(hWnd);
+                control?.Show();
+                return control != null;
+            }
+        }
+
+        internal static bool SetWindowPos(int hWnd, int hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
+        {
+            try
+            {
+                return SetWindowPosUser32(hWnd, hWndInsertAfter, X, Y, cx, cy, uFlags);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                var form = Control.FromHandle(new IntPtr(hWnd)) as Form;
+                if (form == null)
+                    return false;
+                form.TopMost = hWndInsertAfter == -1;
+                form.SetBounds(X, Y, cx, cy);
+                return true;
+            }
+        }
+    }
+}
