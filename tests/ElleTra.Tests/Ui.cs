@@ -28,6 +28,13 @@ namespace ElleTra.Tests
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
+        /// <summary>Calls a control's protected On… method, as the user's action does.</summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            Application.DoEvents();
+        }
+
         /// <summary>Types text into a grid cell as a user does and leaves the cell.</summary>
         public static void Type(DataGridView grid, int column, int row, string text)
         {

@@ -47,6 +47,17 @@ namespace ElleTra
         public MimicTableEditor()
         {
             InitializeComponent();
+            // Mono does not follow a BindingSource bound to a member of another BindingSource,
+            // nor pass the view model's property changes on to its bindings: do both here
+            foreach (var source in new[] { rowsBindingSource, screensBindingSource, screenRowsBindingSource,
+                                           rowTitleAlignVariantsBindingSource, rowStateAlignVariantsBindingSource })
+                FollowParent(source);
+            bindingSource.ListChanged += (s, e) =>
+            {
+                if (e.ListChangedType == ListChangedType.ItemChanged)
+                    foreach (Binding binding in bindingSource.CurrencyManager.Bindings)
+                        binding.ReadValue();
+            };
 
             rowState1Label.DataBindings.Add("Text", rowsBindingSource, "State1Name");
             rowState2Label.DataBindings.Add("Text", rowsBindingSource, "State2Name");
@@ -82,6 +93,20 @@ namespace ElleTra
             // Алингуем
             rowTitleAlignComboBox.SelectedIndexChanged += (s, e) => UpdateRowTitleAlign();
             rowStateAlignComboBox.SelectedIndexChanged += (s, e) => UpdateRowStateAlign();
+        }
+
+        private static void FollowParent(BindingSource source)
+        {
+            var parent = (BindingSource)source.DataSource;
+            string member = source.DataMember;
+            EventHandler update = (s, e) =>
+            {
+                object current = parent.Current;
+                source.DataMember = "";
+                source.DataSource = current == null ? null : TypeDescriptor.GetProperties(current)[member].GetValue(current);
+            };
+            parent.CurrentChanged += update;
+            update(null, EventArgs.Empty);
         }
 
         private void RowStateLabelFormat(int number, ConvertEventArgs e)

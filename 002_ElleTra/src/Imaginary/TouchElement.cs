@@ -370,7 +370,7 @@ namespace IED.MimicDiagram
                 }
 
                 for (var i = 0; i < caption.Count; i++) {
-                    text[i] = System.Text.Encoding.Default.GetString(caption[i]);
+                    text[i] = System.Text.Encoding.Default.GetString(caption[i]).TrimEnd((char)0);
                 }
                 switch (caption.Count) {
                     case 0:

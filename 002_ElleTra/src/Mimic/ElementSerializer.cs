@@ -161,7 +161,7 @@ namespace IED.MimicDiagram
                 }
 
             }
-            arr.Add((byte)((pf << 6) + i));
+            if (i > 0) arr.Add((byte)((pf << 6) + i));
             arr[2] = (byte)((arr.Count >> 8) & 0xFF);
             arr[3] = (byte)(arr.Count & 0xFF);
             return arr.ToArray();

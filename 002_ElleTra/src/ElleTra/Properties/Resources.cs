@@ -5,25 +5,24 @@ namespace ElleTra.Properties
     /// <summary>
     /// The program's images. The original art (icon, Telretor font glyphs, mimic element
     /// images, label scheme) is missing: every image here is a blank placeholder of a
-    /// plausible size, and the icon is the system's application icon.
+    /// plausible size (glyphs and elements a framed blank, so that they can be seen and
+    /// picked), and the icon is the system's application icon.
     /// </summary>
     internal static class Resources
     {
-        static Bitmap Glyph4 => new Bitmap(6, 8);
-        static Bitmap Glyph5 => new Bitmap(8, 12);
+        static Bitmap Glyph4 => Framed(6, 8);
+        static Bitmap Glyph5 => Framed(8, 12);
+        static Bitmap Element => Framed(16, 12);
 
-        static Bitmap Element
+        static Bitmap Framed(int width, int height)
         {
-            get
+            var image = new Bitmap(width, height);
+            using (var g = Graphics.FromImage(image))
             {
-                var image = new Bitmap(24, 24);
-                using (var g = Graphics.FromImage(image))
-                {
-                    g.Clear(Color.White);
-                    g.DrawRectangle(Pens.Gray, 0, 0, 23, 23);
-                }
-                return image;
+                g.Clear(Color.White);
+                g.DrawRectangle(Pens.Gray, 0, 0, width - 1, height - 1);
             }
+            return image;
         }
 
         internal static Icon Icon => SystemIcons.Application;
