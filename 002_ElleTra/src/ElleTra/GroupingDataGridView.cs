@@ -48,6 +48,13 @@ namespace ElleTra
             e.Handled = true;
         }
 
+        protected override void OnCurrentCellChanged(System.EventArgs e)
+        {
+            // Mono also reports the current cell cleared while a cell stays selected
+            if (CurrentCell != null)
+                base.OnCurrentCellChanged(e);
+        }
+
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress,
                                                           bool validateCurrentCell, bool throughMouseClick)
         {

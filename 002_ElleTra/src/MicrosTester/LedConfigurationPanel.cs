@@ -175,10 +175,6 @@ namespace ElleTra
 
 			switch (model)
 			{
-				case IndicatorModel.Meteocom2_ThreePhase:
-				case IndicatorModel.Meteocom2_SinglePhase:
-					scSettings.Panel2Collapsed = false;
-					break;
 				default:
 					scSettings.Panel2Collapsed = true;
 					break;
@@ -314,14 +310,6 @@ namespace ElleTra
 		{
 			switch (model)
 			{
-				case IndicatorModel.Meteocom_ThreePhase:
-				case IndicatorModel.Meteocom_SinglePhase:
-					dgvSettings.Rows[i].Visible = i > 1 && i < 5;
-					break;
-				case IndicatorModel.MeteoritCcqd_ThreePhase:
-				case IndicatorModel.MeteoritCcqd_SinglePhase:
-					dgvSettings.Rows[i].Visible = i < 2;
-					break;
 				default:
 					dgvSettings.Rows[i].Visible = true;
 					break;

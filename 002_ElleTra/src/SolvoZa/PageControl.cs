@@ -83,6 +83,7 @@ namespace SolvoZa
 
         public PageControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Pages = new PageCollection(this);
         }
 

@@ -89,7 +89,7 @@ namespace ElleTra
 			Type configurationType = Type.GetType(typeinf);
 			IED.IndicatorVersion indicatorVersion = IED.IndicatorVersion.GetVersion((IED.IndicatorModel)cfgModel, cfgVersion);
 
-			model = IED.IndicatorModel.Unknown;
+			model = (IED.IndicatorModel)0; // unknown
 
 			if (configurationType == null || !typeof(IED.IndicatorConfiguration).IsAssignableFrom(configurationType))
 				throw new	Exception("Unknown configuration type (" + typeinf + ")");

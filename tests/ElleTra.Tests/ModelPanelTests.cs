@@ -1,0 +1,133 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using ElleTra;
+using IED;
+using Xunit;
+
+namespace ElleTra.Tests
+{
+    public class ModelPanelTests
+    {
+        static T Read<T>(T configuration) where T : IndicatorConfiguration
+        {
+            var read = (T)IndicatorConfiguration.GetConfiguration(configuration.Version.Model, configuration.Version);
+            read.SetVersion(configuration.Version);
+            read.FromBinaryData(configuration.GetBytes());
+            return read;
+        }
+
+        [Fact]
+        public void LedDisplayAndAlarmEditsLandInTheBinaryData()
+        {
+            var version = IndicatorVersion.GetVersion(907481362u, 6);
+            var configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(version.Model, version);
+            configuration.SetVersion(version);
+            var panel = new LedConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.SetVersion(version);
+                panel.Configuration = configuration;
+                Ui.Field<NumericUpDown>(panel, "nudRequestInterval").Value = 1500;
+                Ui.Type(Ui.Field<DataGridView>(panel, "dgvSettings"), 2, 0, "250");
+
+                LedConfiguration read = Read(configuration);
+                Assert.Equal(1500, read.RequestInterval);
+                Assert.Equal(250f, read.Settings[0].MaxValue);
+            }
+        }
+
+        [Fact]
+        public void GeneralSettingsFollowTheEnipList()
+        {
+            var version = IndicatorVersion.GetVersion(907481362u, 6);
+            var configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(version.Model, version);
+            configuration.SetVersion(version);
+            configuration.EnipDescriptions.Add(new LedEnipDecription(5, 1) { CurrentCoefficient = 40, VoltageCoefficient = 100 });
+            var panel = new LedConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.SetVersion(version);
+                panel.Configuration = configuration;
+                var general = Ui.Field<GeneralSettingsPanel>(panel, "pGeneralSettings");
+                var address = (ComboBox)general.Controls[0].Controls.OfType<ComboBox>().ElementAt(2);
+
+                address.SelectedItem = (byte)5;
+                Assert.Equal(5, configuration.Address);
+                Assert.Equal(40, general.CurrentCoefficient);
+                Assert.Equal(40, configuration.CurrentCoefficient);
+
+                general.Controls[0].Controls.OfType<NumericUpDown>().Single(n => n.Maximum == ushort.MaxValue && n.Value == 40).Value = 80;
+                Assert.Equal(80, configuration.EnipDescriptions.Single(d => d.EnipAddress == 5).CurrentCoefficient);
+                Assert.Equal(80, Read(configuration).CurrentCoefficient);
+            }
+        }
+
+        [Fact]
+        public void TouchAnalogLimitsLandInTheBinaryData()
+        {
+            var configuration = (TouchConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Touch);
+            var panel = new TouchConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.Configuration = configuration;
+                panel.IndicatorVersionNumber = configuration.Version.Number;
+                Ui.Field<NumericUpDown>(panel, "nudAnalogVoltageMaximum").Value = 142;
+                Assert.Equal(140, Read(configuration).AnalogVoltageMaximum);
+            }
+        }
+
+        [Fact]
+        public void MimicMaximumsLandInTheBinaryData()
+        {
+            var configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);
+            var panel = new MimicConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.Configuration = configuration;
+                panel.IndicatorVersion = configuration.Version;
+                Ui.Field<CheckBox>(panel, "chbAutoMaximums").Checked = false;
+                Ui.Field<NumericUpDown>(panel, "nudMaximumCurrent").Value = 7;
+                Assert.Equal(7, Read(configuration).MaximumCurrent);
+            }
+        }
+
+        [Fact]
+        public void SevenWithoutEnmvDisplayEditsLandInTheBinaryData()
+        {
+            var version = IndicatorVersion.GetVersion(3796046103u, 256);
+            var configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(version.Model, version);
+            configuration.SetVersion(version);
+            var panel = new SevenMimicConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.Configuration = configuration;
+                Ui.Field<CheckBox>(panel, "chbAutoMaximums").Checked = false;
+                Ui.Field<NumericUpDown>(panel, "nudMaximumVoltage").Value = 120;
+                Assert.Equal(120, Read(configuration).MaximumVoltage);
+            }
+        }
+
+        [Fact]
+        public void SevenOperationModeAndEnmvLandInTheBinaryData()
+        {
+            var version = IndicatorVersion.GetVersion(3796046103u, 66049);
+            var configuration = (SevenConfiguration)IndicatorConfiguration.GetConfiguration(version.Model, version);
+            configuration.SetVersion(version);
+            var panel = new SevenConfigurationPanel();
+            using (new Ui(panel))
+            {
+                panel.Configuration = configuration;
+                Ui.Field<ComboBox>(panel, "cmbOperationMode").SelectedIndex = 2;
+                var enmv = Ui.Field<DataGridView>(panel, "dgvEnmv");
+                enmv["colMaxLevel", 1].Value = (ushort)300;
+                enmv["colUnitsType", 1].Value = ENMVUnitsType.I;
+
+                SevenConfiguration read = Read(configuration);
+                Assert.Equal(2, read.OperationMode);
+                Assert.Equal(new byte[] { 44, 1 }, read.Trans[1].MaxLevel);
+                Assert.Equal((byte)ENMVUnitsType.I, read.UnitsEnmvAnalog[1].Type);
+            }
+        }
+    }
+}
