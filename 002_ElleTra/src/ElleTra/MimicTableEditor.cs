@@ -103,7 +103,8 @@ namespace ElleTra
             {
                 object current = parent.Current;
                 source.DataMember = "";
-                source.DataSource = current == null ? null : TypeDescriptor.GetProperties(current)[member].GetValue(current);
+                PropertyDescriptor property = current == null ? null : TypeDescriptor.GetProperties(current)[member];
+                source.DataSource = property?.GetValue(current);
             };
             parent.CurrentChanged += update;
             update(null, EventArgs.Empty);

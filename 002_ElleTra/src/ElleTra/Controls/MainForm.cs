@@ -349,10 +349,10 @@ namespace ElleTra
                             touchElements.Add(o.TouchElement);
                     pTouch.SetMimicDiagram((TouchConfiguration)configurations[i], touchElements);
                 }
-
-                if (IndicatorVersion.Models.Contains(settings.Model))
-                    ChangeView(IndicatorVersion.GetLatestVersion(settings.Model));
             }
+
+            if (IndicatorVersion.Models.Contains(settings.Model))
+                ChangeView(IndicatorVersion.GetLatestVersion(settings.Model));
 
             lStatus.Text = Localization.StatusOpenFileSuccess;
             return true;

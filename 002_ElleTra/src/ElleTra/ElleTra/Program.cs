@@ -9,10 +9,9 @@ namespace ElleTra
 {
     static class Program
     {
-        internal static readonly string AutosavePath = string.Format(
-            @"{0}\{1}.autosave.xml",
+        internal static readonly string AutosavePath = Path.Combine(
             Application.StartupPath,
-            Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+            Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".autosave.xml");
 
         /// <summary>
         /// Главная точка входа для приложения.

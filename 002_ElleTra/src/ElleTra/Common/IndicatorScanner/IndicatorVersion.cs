@@ -83,7 +83,7 @@ namespace IED
             for (int i = 0; i < Versions.Count; i++)
             {
                 var version = Versions[i];
-                if (version.Model == model && version.Number > number)
+                if (version.Model == model && version.Number >= number)
                 {
                     result = i;
                     number = version.Number;
@@ -729,7 +729,7 @@ namespace IED
         {
             get
             {
-                return SupportsENMVDevices(this.FirmwareVersion.Value);
+                return FirmwareVersion != null && SupportsENMVDevices(this.FirmwareVersion.Value);
             }
         }
 
