@@ -3,6 +3,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using SolvoZa;
 
+// The forms and Notifier's status label are shared by the whole program: one test at a time
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ElleTra.Tests
 {
     /// <summary>Hosts a control in a shown form with a status strip that Notifier writes to.</summary>

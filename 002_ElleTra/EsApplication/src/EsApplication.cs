@@ -59,10 +59,24 @@ namespace SolvoZa
         }
 
         /// <summary>
-        /// Проверка обновлений программы (см. SolvoZa.Update)
+        /// Проверяет обновления программы у службы, адрес которой задан в файле настроек программы
+        /// (appSettings "UpdateServiceAddress"; нет адреса - нет проверки). Если обновление
+        /// загружено и запущено, программа завершается.
         /// </summary>
         public static void UseUpdateService(string applicationName, string parameters)
         {
+            string address = System.Configuration.ConfigurationManager.AppSettings["UpdateServiceAddress"];
+            if (string.IsNullOrEmpty(address))
+                return;
+            try
+            {
+                if (Update.Updater.Start(address, applicationName, AssemblyInfo.Version))
+                    Environment.Exit(0);
+            }
+            catch (Exception)
+            {
+                // the update service cannot be reached: go on with the installed version
+            }
         }
     }
 }
