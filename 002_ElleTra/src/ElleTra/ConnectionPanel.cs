@@ -78,12 +78,14 @@ namespace ElleTra
 
         MainForm MainForm => FindForm() as MainForm;
 
+        bool HasDiagram => Indicator.Version != null && IndicatorVersion.SupportsMimicDiagram(Indicator.Version.Model, Indicator.Version.Number);
+
         void Start(DeviceActionType action)
         {
             if (worker.IsBusy || Indicator == null)
                 return;
             object diagram = null;
-            if (action == DeviceActionType.WriteConfiguration && Indicator.Version != null && IndicatorVersion.SupportsMimicDiagram(Indicator.Version.Model, Indicator.Version.Number))
+            if (action == DeviceActionType.WriteConfiguration && HasDiagram)
             {
                 if (Indicator.Version.Model == IndicatorModel.Mimic)
                     diagram = Tuple.Create(MainForm.pMimic.GetMimicElements(), MainForm.pMimic.GetMimicTable());
@@ -151,7 +153,7 @@ namespace ElleTra
         /// </summary>
         bool Transfer(Action transfer)
         {
-            if (!IndicatorVersion.SupportsMimicDiagram(Indicator.Version.Model, Indicator.Version.Number))
+            if (!HasDiagram)
                 return true;
             try
             {
@@ -173,7 +175,7 @@ namespace ElleTra
             else
             {
                 var result = (Tuple<DeviceActionType, bool>)e.Result;
-                bool diagram = Indicator.Version != null && IndicatorVersion.SupportsMimicDiagram(Indicator.Version.Model, Indicator.Version.Number);
+                bool diagram = HasDiagram;
                 switch (result.Item1)
                 {
                     case DeviceActionType.Connect:

@@ -81,7 +81,7 @@ namespace ElleTra
 
         void UpdateInventory()
         {
-            var size = elementSizeComboBox.SelectedIndex == 0 ? ElementSize.Small : elementSizeComboBox.SelectedIndex == 1 ? ElementSize.Medium : ElementSize.Large;
+            var size = (ElementSize)Math.Max(0, elementSizeComboBox.SelectedIndex);
             inventoryPanel.Controls.Clear();
             foreach (MimicElement element in MimicElement.Elements.Where(x => x.Size == size && x.Id != MimicElement.BackgroundId))
             {

@@ -65,8 +65,7 @@ namespace SolvoZa.Update
                     client.DownloadFile(new Uri(service, "files/" + file), destination);
                 }
 
-                string program = Process.GetCurrentProcess().MainModule.FileName;
-                string entry = System.Reflection.Assembly.GetEntryAssembly()?.Location ?? program;
+                string entry = System.Reflection.Assembly.GetEntryAssembly().Location;
                 string target = Path.GetDirectoryName(entry);
                 foreach (string file in new[] { "UpdateApplication.exe", "EsApplication.dll" })
                     File.Copy(Path.Combine(target, file), Path.Combine(folder, file), true);

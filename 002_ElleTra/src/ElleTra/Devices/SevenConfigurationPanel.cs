@@ -75,9 +75,12 @@ namespace ElleTra
                 pGeneralSettings.UpdateAddressCombo(_cfg.EnipDescriptions);
                 pGeneralSettings.EndUpdate();
             };
-            foreach (Control control in new Control[] { cmbOperationMode, nudRequestInterval, trbBrightness, chbUseSleepMode, nudSleepModeDelay, trbSleepModeBrightness })
-                control.GetType().GetEvent(control is ComboBox ? "SelectedIndexChanged" : control is CheckBox ? "CheckedChanged" : "ValueChanged")
-                    .AddEventHandler(control, new EventHandler(UpdateConfiguration));
+            cmbOperationMode.SelectedIndexChanged += UpdateConfiguration;
+            nudRequestInterval.ValueChanged += UpdateConfiguration;
+            trbBrightness.ValueChanged += UpdateConfiguration;
+            chbUseSleepMode.CheckedChanged += UpdateConfiguration;
+            nudSleepModeDelay.ValueChanged += UpdateConfiguration;
+            trbSleepModeBrightness.ValueChanged += UpdateConfiguration;
             nudRequestInterval.Leave += (s, e) => ControlManager.RoundOffValue(nudRequestInterval, 50);
             dgvEnmv.DataError += (s, e) => { };
             dgvEnmv.CellValueChanged += (s, e) => UpdateEnmv(e.RowIndex);

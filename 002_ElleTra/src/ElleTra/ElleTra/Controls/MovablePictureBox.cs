@@ -24,6 +24,7 @@ namespace ElleTra
         bool _isSelected;
         Point _mouseDownLocation;
         bool _dragging;
+        int _topConnector = -1, _bottomConnector = -1;
 
         public MovablePictureBox()
         {
@@ -45,6 +46,8 @@ namespace ElleTra
             set
             {
                 _image = value;
+                _topConnector = FindConnector(0);
+                _bottomConnector = _image == null ? -1 : FindConnector(_image.Height - 1);
                 UpdateSize();
             }
         }
@@ -83,14 +86,14 @@ namespace ElleTra
 
         public Point LastValidLocation { get; set; }
 
-        public bool CanConnectUp => FindConnector(0) >= 0;
+        public bool CanConnectUp => _topConnector >= 0;
 
-        public bool CanConnectDown => _image != null && FindConnector(_image.Height - 1) >= 0;
+        public bool CanConnectDown => _bottomConnector >= 0;
 
-        public Point TopConnector => new Point(Math.Max(0, FindConnector(0)) * _zoomFactor + ImageOffset.X, ImageOffset.Y);
+        public Point TopConnector => new Point(Math.Max(0, _topConnector) * _zoomFactor + ImageOffset.X, ImageOffset.Y);
 
         public Point BottomConnector => _image == null ? Point.Empty :
-            new Point(Math.Max(0, FindConnector(_image.Height - 1)) * _zoomFactor + ImageOffset.X, ImageOffset.Y + _image.Height * _zoomFactor - 1);
+            new Point(Math.Max(0, _bottomConnector) * _zoomFactor + ImageOffset.X, ImageOffset.Y + _image.Height * _zoomFactor - 1);
 
         Point ImageOffset => new Point((Width - AutoScrollMinSize.Width) / 2, (Height - AutoScrollMinSize.Height) / 2);
 
