@@ -50,7 +50,7 @@ namespace ElleTra.Tests
         [InlineData(907481362u, 6, IndicatorModel.Full3, 3)]
         [InlineData(3796046100u, 1024, IndicatorModel.Mimic, 3)]
         [InlineData(327762u, 10100008, IndicatorModel.Touch, 3)]
-        [InlineData(3796046103u, 66049, IndicatorModel.Seven, 1)]
+        [InlineData(3796046103u, 66049, IndicatorModel.Seven, 2)]
         public void IdentifiesModelAndVersion(uint id, int firmware, IndicatorModel model, int number)
         {
             var version = IndicatorVersion.GetVersion(id, firmware);

@@ -40,6 +40,8 @@ namespace ElleTra.Tests
 
         static IndicatorConfiguration[] Configurations(MainForm form) => Ui.Field<IndicatorConfiguration[]>(form, "configurations");
 
+        static IndicatorConfiguration Slot(MainForm form, IndicatorModel model) => Configurations(form)[IndicatorVersion.Models.IndexOf(model)];
+
         [Fact]
         public void OpensWithDefaults()
         {
@@ -69,6 +71,7 @@ namespace ElleTra.Tests
                 var touch = TouchElement.Create(49, ElementSize.All);
                 touch.Labels[0] = "Q7";
                 form.pTouch.SetMimicDiagram((TouchConfiguration)configurations[IndicatorVersion.Models.IndexOf(IndicatorModel.Touch)], new[] { touch });
+                ((TouchConfiguration)Slot(form, IndicatorModel.Touch)).Resolution = EnipResolution.Resolutions[3].Clone();
                 form.ChangeView(IndicatorVersion.GetLatestVersion(IndicatorModel.Mimic));
                 Call(form, "SaveFile", file);
                 Assert.Equal(Localization.StatusSaveFileSuccess, form.lStatus.Text);
@@ -85,6 +88,9 @@ namespace ElleTra.Tests
                 Assert.Equal((2, ElementSize.Large, 12), (read.Id, read.Size, (int)read.X));
                 Assert.Equal("Line", form.pMimic.GetMimicTable().Rows.Single().Cells[0].Text);
                 Assert.Equal("Q7", form.pTouch.GetMimicElements().Single(e => e.Id == 49).Labels[0]);
+                form.ChangeView(IndicatorVersion.GetLatestVersion(IndicatorModel.Touch));
+                Assert.Equal(3, Ui.Field<GeneralSettingsPanel>(form.pTouch, "pGeneralSettings").EnipTypeIndex);
+                Assert.True(Slot(form, IndicatorModel.Seven).Version.SupportENMVDevices);
             }
             File.Delete(file);
         }
@@ -154,6 +160,30 @@ namespace ElleTra.Tests
                 Click(panel, "btnDisconnect");
                 Assert.False(Ui.Field<EnipIndicator>(form, "indicator").IsConnected);
             }
+        }
+
+        [Fact]
+        public void ConnectingFillsTheDeviceSlotOnlyAndSavingKeepsItsVersion()
+        {
+            string file = Path.GetTempFileName();
+            using (var standIn = new IndicatorStandIn("--id 0xE2431113 --fw 300"))
+            using (MainForm form = Start())
+            {
+                form.ChangeView(IndicatorVersion.GetLatestVersion(IndicatorModel.Full3));
+                IndicatorConfiguration full3 = Slot(form, IndicatorModel.Full3);
+                var panel = Ui.Field<ConnectionPanel>(form, "pConnection");
+                panel.PortName = standIn.Port;
+                Click(panel, "btnConnect");
+                Assert.Same(full3, Slot(form, IndicatorModel.Full3));
+                Assert.Equal(IndicatorModel.Full3, full3.Version.Model);
+                Assert.Equal(IndicatorModel.Full2, Slot(form, IndicatorModel.Full2).Version.Model);
+
+                Call(form, "SaveFile", file);
+                Assert.Equal(188, Slot(form, IndicatorModel.Full2).Version.RegisterCount);
+                Click(panel, "btnWrite");
+                Assert.Equal(Localization.StatusWriteConfigurationSuccess, Ui.Field<string>(Ui.Field<object>(form.lStatus, "notifier"), "_message"));
+            }
+            File.Delete(file);
         }
 
         static void Click(ConnectionPanel panel, string button)

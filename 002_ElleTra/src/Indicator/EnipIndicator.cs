@@ -98,6 +98,9 @@ namespace IED
                 throw new InvalidOperationException("Failed to identify device");
             }
 
+            // only a configuration of the device's own slot (MainForm.GetConfigurationIndex) is reused
+            if (Configuration != null && Slot(Configuration.Version) != Slot(Version))
+                Configuration = null;
             switch (Version.Model)
             {
                 case IndicatorModel.Touch:
@@ -122,6 +125,11 @@ namespace IED
             }
 
             Configuration.SetVersion(Version);
+        }
+
+        static IndicatorModel Slot(IndicatorVersion version)
+        {
+            return version.Model == IndicatorModel.Seven && !version.SupportENMVDevices ? IndicatorModel.Mimic : version.Model;
         }
 
         private int ReadFirmwareVersion(uint versionId)

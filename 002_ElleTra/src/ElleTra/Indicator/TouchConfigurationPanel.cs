@@ -238,7 +238,7 @@ namespace ElleTra
             pGeneralSettings.BaudRate = _configuration.BaudRate;
             pGeneralSettings.UpdateAddressCombo(_configuration.EnipDescriptions);
             pGeneralSettings.Address = _configuration.Address;
-            pGeneralSettings.EnipTypeIndex = (UInt16)EnipResolution.Resolutions.IndexOf(_configuration.Resolution);
+            pGeneralSettings.EnipTypeIndex = (UInt16)EnipResolution.IndexOf(_configuration.Resolution);
             pGeneralSettings.EndUpdate();
 
 

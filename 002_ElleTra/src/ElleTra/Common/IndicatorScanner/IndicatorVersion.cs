@@ -60,7 +60,7 @@ namespace IED
                 new IndicatorVersion(IndicatorModel.Touch, 3, 327762, 100008, 891),
                 
                 new IndicatorVersion(IndicatorModel.Seven, 1, 3796046103, 256, 456, IndicatorDisplayMode.MimicModes),
-                new IndicatorVersion(IndicatorModel.Seven, 1, 3796046103, 66049, 459, IndicatorDisplayMode.SevenModes),
+                new IndicatorVersion(IndicatorModel.Seven, 2, 3796046103, 66049, 459, IndicatorDisplayMode.SevenModes),
             });
 
             Models = Array.AsReadOnly(Enum.GetValues(typeof(IndicatorModel)).Cast<IndicatorModel>().ToArray());
@@ -83,7 +83,7 @@ namespace IED
             for (int i = 0; i < Versions.Count; i++)
             {
                 var version = Versions[i];
-                if (version.Model == model && version.Number >= number)
+                if (version.Model == model && version.Number > number)
                 {
                     result = i;
                     number = version.Number;

@@ -41,7 +41,6 @@ namespace ElleTra
 
 			model = indicatorModel;
 			configuration = indicatorConfiguration;
-			configuration.SetVersion(IED.IndicatorVersion.GetLatestVersion(model));
 		}
 
 
@@ -118,6 +117,9 @@ namespace ElleTra
 //			6'th part 'configuration buffer'
 //			7'th last 2 bytes crc
 
+			// the file holds the latest version's format; the configuration keeps its own version
+			IED.IndicatorVersion version = configuration.Version;
+			configuration.SetVersion(IED.IndicatorVersion.GetLatestVersion(model));
 			buffer = new byte[18 + typeinf.Length + configuration.Version.ByteLength];
 
 			BitConverter.GetBytes(Settings.SettingsVersion).CopyTo(buffer, cnt);
@@ -131,6 +133,7 @@ namespace ElleTra
 			BitConverter.GetBytes(configuration.Version.Number).CopyTo(buffer, cnt);
 			cnt += 4;
 			configuration.GetBytes().CopyTo(buffer, cnt);
+			configuration.SetVersion(version);
 			BitConverter.GetBytes(Crc(buffer, 0, buffer.Length-2)).CopyTo(buffer, buffer.Length-2);
 
 
