@@ -78,6 +78,31 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void TouchAlarmGridStoresATickAndShowsWhatIsStored()
+        {
+            var configuration = (TouchConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Touch);
+            var panel = new TouchConfigurationPanel();
+            using (var ui = new Ui(panel))
+            {
+                panel.Configuration = configuration;
+                Ui.Field<SolvoZa.ListPageControl>(panel, "listPageControl").SelectedIndex = 2;
+                var grid = Ui.Field<DataGridView>(panel, "dgvSettings");
+                grid.CurrentCell = grid[0, 1];
+                Ui.Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(0, 1));
+                Assert.True(configuration.Settings[0][0].Enabled);
+
+                Ui.Type(grid, 3, 1, "99999999");
+                float maximum = configuration.Settings[0][0].Value;
+                Assert.True(maximum < 99999999f);
+                Assert.Equal(maximum, grid[3, 1].Value);
+
+                Ui.Type(grid, 3, 1, "x");
+                Assert.Equal(ElleTra.Properties.Localization.TextParserInvalidValue, ui.Message);
+                Assert.Equal(maximum, grid[3, 1].Value);
+            }
+        }
+
+        [Fact]
         public void MimicMaximumsLandInTheBinaryData()
         {
             var configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);

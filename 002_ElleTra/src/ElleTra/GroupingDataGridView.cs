@@ -39,7 +39,7 @@ namespace ElleTra
                 base.OnRowPrePaint(e);
                 return;
             }
-            Rectangle bounds = new Rectangle(e.RowBounds.X, e.RowBounds.Y, Columns.GetColumnsWidth(DataGridViewElementStates.Visible), e.RowBounds.Height);
+            Rectangle bounds = e.RowBounds; // Mono's Columns.GetColumnsWidth gives 0
             e.Graphics.FillRectangle(SystemBrushes.Window, bounds);
             using (var font = new Font(Font, FontStyle.Bold))
                 TextRenderer.DrawText(e.Graphics, group.Title, font, bounds, SystemColors.WindowText,

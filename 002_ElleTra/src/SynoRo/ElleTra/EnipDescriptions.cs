@@ -212,7 +212,7 @@ namespace ElleTra {
 
             if (_descriptions.CanAdd) {
                 _descriptions.Add(newEnipDescription);
-                object bayNumber = IsLed(_model) ? (object)0 : null;
+                object bayNumber = IsLed(_model) ? (object)((LedEnipDecription)newEnipDescription).BayNumber : null;
                 int index = dgvDescriptions.Rows.Add(new object[] {
                     _descriptions.Count,
                     newEnipDescription.EnipAddress,

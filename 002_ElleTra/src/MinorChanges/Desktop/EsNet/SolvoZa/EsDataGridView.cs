@@ -7,6 +7,10 @@ namespace SolvoZa
 
     public class EsDataGridView : DataGridView
     {
+        static readonly bool mono = Type.GetType("Mono.Runtime") != null;
+        DataGridViewCell validatedCell;
+        object validatedValue;
+
         // Public methods
 
         public EsDataGridView()
@@ -134,18 +138,48 @@ namespace SolvoZa
             // Mono raises CellValidated before it commits the edited value (and raises no CellParsing):
             // commit it here, through CellParsing, so that CellValidated handlers read the new value
             DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
-            if (e.Cancel || !cell.IsInEditMode || !(cell is DataGridViewTextBoxCell) || Type.GetType("Mono.Runtime") == null)
+            if (e.Cancel || !cell.IsInEditMode || !mono)
                 return;
-            var parsing = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, cell.EditedFormattedValue,
-                Columns[e.ColumnIndex].ValueType ?? typeof(string), cell.InheritedStyle);
-            OnCellParsing(parsing);
             try
             {
-                cell.Value = parsing.ParsingApplied ? parsing.Value : cell.ParseFormattedValue(parsing.Value, cell.InheritedStyle, null, null);
+                Parse(cell);
             }
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Mono: stores the edited value as .NET does, text through CellParsing; true if a handler parsed it
+        /// </summary>
+        bool Parse(DataGridViewCell cell)
+        {
+            object value = cell.EditedFormattedValue;
+            var parsing = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, value,
+                Columns[cell.ColumnIndex].ValueType ?? typeof(string), cell.InheritedStyle);
+            if (cell is DataGridViewTextBoxCell)
+                OnCellParsing(parsing);
+            cell.Value = parsing.ParsingApplied ? parsing.Value : cell.ParseFormattedValue(value, cell.InheritedStyle, null, null);
+            return parsing.ParsingApplied;
+        }
+
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            // Mono converts typed text before CellParsing and reports a failure here: hand the text to
+            // CellParsing, as .NET does, show the value it gives and let CellValidated handlers store it
+            try
+            {
+                if (mono && IsCurrentCellInEditMode && CurrentCell.ColumnIndex == e.ColumnIndex && CurrentCell.RowIndex == e.RowIndex && Parse(CurrentCell))
+                {
+                    RefreshEdit();
+                    OnCellValidated(new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex));
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            base.OnDataError(displayErrorDialogIfNoHandler, e);
         }
 
         protected override void OnCellValidated(DataGridViewCellEventArgs e)
@@ -153,6 +187,57 @@ namespace SolvoZa
             // Do if the row is current
             if (this[e.ColumnIndex, e.RowIndex].IsInEditMode)
                 base.OnCellValidated(e);
+
+            // Mono then stores the edited value over a correction of the handlers: OnCellEndEdit shows it again
+            validatedCell = this[e.ColumnIndex, e.RowIndex];
+            validatedValue = validatedCell.Value;
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            DataGridViewCell cell = validatedCell;
+            validatedCell = null;
+            if (mono && cell != null && cell.ColumnIndex == e.ColumnIndex && cell.RowIndex == e.RowIndex && !Equals(cell.Value, validatedValue))
+                cell.Value = validatedValue;
+            base.OnCellEndEdit(e);
+        }
+
+        // Mono raises no CurrentCellDirtyStateChanged: raise it where .NET does, for a check box and a colour
+
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+        {
+            base.OnCellContentClick(e);
+            if (mono && CurrentCell is DataGridViewCheckBoxCell && IsCurrentCellInEditMode)
+                OnCurrentCellDirtyStateChanged(EventArgs.Empty);
+        }
+
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            base.OnEditingControlShowing(e);
+            var colorBox = e.Control as ColorBox;
+            if (mono && colorBox != null)
+            {
+                colorBox.ValueChanged -= ColorChanged;
+                colorBox.ValueChanged += ColorChanged;
+            }
+        }
+
+        void ColorChanged(object sender, EventArgs e)
+        {
+            OnCurrentCellDirtyStateChanged(e);
+        }
+
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+
+            // Mono doesn't show a cell's own context menu on a right click
+            if (mono && e.Button == MouseButtons.Right && e.ColumnIndex >= 0 && e.RowIndex >= 0)
+            {
+                ContextMenuStrip menu = this[e.ColumnIndex, e.RowIndex].GetInheritedContextMenuStrip(e.RowIndex);
+                if (menu != null && menu != ContextMenuStrip)
+                    menu.Show(Cursor.Position);
+            }
         }
     }
 }
