@@ -97,31 +97,41 @@ namespace ElleTra.Tests
         }
 
         [Fact]
-        public void TableEditorAddsAndRemovesRowsAndScreensUpToItsLimits()
+        public void TableEditorInTheMimicPanelShowsEditsAndKeepsThemUpToItsLimits()
         {
-            var editor = new MimicTableEditor();
-            using (var ui = new Ui(editor))
+            var panel = new MimicConfigurationPanel();
+            using (var ui = new Ui(panel))
             {
+                Ui.Field<ListPageControl>(panel, "listPageControl").SelectedPage = Ui.Field<Page>(panel, "pgMimicTable");
+                Application.DoEvents();
+                var editor = Ui.Field<MimicTableEditor>(panel, "mimicTableEditor");
                 Button addRow = Ui.Field<Button>(editor, "addRowButton"), addScreen = Ui.Field<Button>(editor, "addScreenButton");
+                var rowsView = Ui.Field<DataGridView>(editor, "rowsView");
+                var screenRowsView = Ui.Field<DataGridView>(editor, "screenRowsView");
                 for (int i = 0; i < TableViewModel.MaxRowCount; i++)
                     Ui.Raise(addRow, "OnClick", EventArgs.Empty);
                 Assert.False(addRow.Enabled);
+                Assert.Equal(TableViewModel.MaxRowCount, rowsView.Rows.Count);
+                Assert.True(Ui.Field<Button>(editor, "removeRowButton").Enabled);
                 for (int i = 0; i < TableViewModel.MaxScreenCount; i++)
                     Ui.Raise(addScreen, "OnClick", EventArgs.Empty);
                 Assert.False(addScreen.Enabled);
+                Assert.Equal(editor.ViewModel.Rows[31].Title, screenRowsView[1, 31].Value);
 
-                Table table = editor.ViewModel.Model;
-                Assert.Equal(TableViewModel.MaxRowCount, table.Rows.Count);
-                Assert.Equal(TableViewModel.MaxScreenCount, table.Screens.Count);
-                Assert.Equal(TableViewModel.MaxRowCount, editor.ViewModel.Screens[0].Rows.Count);
-
-                editor.ViewModel.Screens[0].Rows[31].Selected = true;
+                screenRowsView.CurrentCell = screenRowsView[0, 31];
+                Ui.Raise(screenRowsView, "OnCellContentClick", new DataGridViewCellEventArgs(0, 31));
+                Table table = panel.GetMimicTable();
+                Assert.Equal(new[] { 31 }, table.Screens[0].RowIndices);
                 editor.ViewModel.SelectedRow = editor.ViewModel.Rows[0];
                 Ui.Raise(Ui.Field<Button>(editor, "removeRowButton"), "OnClick", EventArgs.Empty);
                 Assert.Equal(TableViewModel.MaxRowCount - 1, table.Rows.Count);
                 Assert.True(addRow.Enabled);
                 Assert.Equal(new[] { 30 }, table.Screens[0].RowIndices);
 
+                editor.ViewModel.RowTitleAlign = Align.Right;
+                panel.SetMimicDiagram(new MimicElement[0], table);
+                Assert.Equal(Align.Right, panel.GetMimicTable().Rows[0].Cells[0].TextAlign);
+                Assert.Equal(TableViewModel.MaxRowCount - 1, rowsView.Rows.Count);
                 Ui.Raise(Ui.Field<Button>(editor, "clearScreensButton"), "OnClick", EventArgs.Empty);
                 Assert.Empty(table.Screens);
                 Assert.True(addScreen.Enabled);

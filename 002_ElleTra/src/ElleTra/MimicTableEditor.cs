@@ -8,6 +8,7 @@ namespace ElleTra
     public class MimicTableEditor : UserControl
     {
         TableViewModel _viewModel;
+        bool _replacing;
 
         IContainer components;
         private SolvoZa.EsDataGridView rowsView;
@@ -49,9 +50,12 @@ namespace ElleTra
             InitializeComponent();
             // Mono does not follow a BindingSource bound to a member of another BindingSource,
             // nor pass the view model's property changes on to its bindings: do both here
-            foreach (var source in new[] { rowsBindingSource, screensBindingSource, screenRowsBindingSource,
-                                           rowTitleAlignVariantsBindingSource, rowStateAlignVariantsBindingSource })
-                FollowParent(source);
+            // (Mono also resets the DataMember that InitializeComponent sets before the DataSource)
+            FollowParent(rowsBindingSource, "Rows");
+            FollowParent(screensBindingSource, "Screens");
+            FollowParent(screenRowsBindingSource, "Rows");
+            FollowParent(rowTitleAlignVariantsBindingSource, "RowTitleAlignVariants");
+            FollowParent(rowStateAlignVariantsBindingSource, "RowStateAlignVariants");
             bindingSource.ListChanged += (s, e) =>
             {
                 if (e.ListChangedType == ListChangedType.ItemChanged)
@@ -75,6 +79,8 @@ namespace ElleTra
             ViewModel = new TableViewModel(Initializer.CreateTable());
             rowsBindingSource.CurrentChanged += OnCurrentRowChanged;
             screensBindingSource.CurrentChanged += OnCurrentScreenChanged;
+            rowsBindingSource.ListChanged += (s, e) => Safely(() => OnCurrentRowChanged(s, e));
+            screensBindingSource.ListChanged += (s, e) => Safely(() => OnCurrentScreenChanged(s, e));
             rowsView.DataError += (s, e) => { };
             screensView.DataError += (s, e) => { };
             screenRowsView.DataError += (s, e) => { };
@@ -91,23 +97,41 @@ namespace ElleTra
             screenHeaderColumn.MaxInputLength = IED.MimicDiagram.Screen.MaxHeaderLength;
 
             // Алингуем
-            rowTitleAlignComboBox.SelectedIndexChanged += (s, e) => UpdateRowTitleAlign();
-            rowStateAlignComboBox.SelectedIndexChanged += (s, e) => UpdateRowStateAlign();
+            rowTitleAlignComboBox.SelectedIndexChanged += (s, e) => { if (!_replacing) UpdateRowTitleAlign(); };
+            rowStateAlignComboBox.SelectedIndexChanged += (s, e) => { if (!_replacing) UpdateRowStateAlign(); };
         }
 
-        private static void FollowParent(BindingSource source)
+        private static void FollowParent(BindingSource source, string member)
         {
             var parent = (BindingSource)source.DataSource;
-            string member = source.DataMember;
-            EventHandler update = (s, e) =>
+            EventHandler update = (s, e) => Safely(() =>
             {
+                // with no parent item, an empty list of the member's items: Mono's grid binds its columns only once
                 object current = parent.Current;
-                source.DataMember = "";
-                PropertyDescriptor property = current == null ? null : TypeDescriptor.GetProperties(current)[member];
-                source.DataSource = property?.GetValue(current);
-            };
+                PropertyDescriptor property = parent.GetItemProperties(null)[member];
+                object list = current == null ? Activator.CreateInstance(property.PropertyType) : property.GetValue(current);
+                if (list != source.DataSource)
+                {
+                    source.DataMember = "";
+                    source.DataSource = list;
+                }
+            });
+            // a first item or a new list raises no CurrentChanged under Mono
             parent.CurrentChanged += update;
+            parent.ListChanged += (s, e) => update(s, e);
             update(null, EventArgs.Empty);
+        }
+
+        // Mono's BindingSource.Current throws while its list is being replaced: skip that moment
+        private static void Safely(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IndexOutOfRangeException)
+            {
+            }
         }
 
         private void RowStateLabelFormat(int number, ConvertEventArgs e)
@@ -230,6 +254,8 @@ namespace ElleTra
             }
 
             set {
+                // Mono resets the align combos to their first item when their lists change: show the model's instead
+                _replacing = true;
                 _viewModel = value;
                 var current = bindingSource.Current;
                 bindingSource.Add(value);
@@ -237,6 +263,9 @@ namespace ElleTra
                 {
                     bindingSource.Remove(current);
                 }
+                rowTitleAlignComboBox.SelectedValue = value.RowTitleAlign;
+                rowStateAlignComboBox.SelectedValue = value.RowStateAlign;
+                _replacing = false;
             }
         }
 

@@ -214,6 +214,10 @@ namespace SolvoZa
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
         {
             base.OnEditingControlShowing(e);
+            // nor does it limit the text to the column's MaxInputLength
+            var column = CurrentCell.OwningColumn as DataGridViewTextBoxColumn;
+            if (mono && column != null && e.Control is TextBox)
+                ((TextBox)e.Control).MaxLength = column.MaxInputLength;
             var colorBox = e.Control as ColorBox;
             if (mono && colorBox != null)
             {
