@@ -57,6 +57,13 @@ namespace ElleTra.Tests
 
                 Ui.Raise(Ui.Field<Button>(editor, "removeButton"), "OnClick", EventArgs.Empty);
                 Assert.Single(diagram.Items);
+
+                MovablePictureBox clicked = diagram.Items[0];
+                clicked.IsSelected = false;
+                Ui.Raise(clicked, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                Ui.Field<ToolStripMenuItem>(editor, "removeMenuItem").PerformClick();
+                Assert.Empty(diagram.Items);
+                Assert.Equal(TouchElement.MaxLabelLength, Ui.Field<TextBox>(editor, "label1TextBox").MaxLength);
             }
         }
     
@@ -93,6 +100,10 @@ namespace ElleTra.Tests
                 Assert.Single(diagram.Items);
                 editor.SetMimicElements(read);
                 Assert.Equal(2, diagram.Items.Count);
+                for (int i = 0; i < 20; i++)
+                    AddFromInventory(inventory, p => ((MimicElement)p.Tag).Id == 2);
+                Assert.Equal(20, diagram.Items.Count);
+                Assert.Equal(ElleTra.Properties.Localization.MessageMaximumNumberOfElementsReached, ui.Message);
             }
         }
 

@@ -119,6 +119,12 @@ namespace ElleTra
 
         void AddElement(MimicElement element)
         {
+            // a file holds at most 20 elements (MainForm.OpenFile)
+            if (diagram.Items.Count >= 20)
+            {
+                SolvoZa.Notifier.Show(Localization.MessageMaximumNumberOfElementsReached);
+                return;
+            }
             MovablePictureBox pictureBox = CreatePictureBox(element);
             for (int y = 0; y + pictureBox.Height <= diagram.Height; y += ZoomFactor)
                 for (int x = 0; x + pictureBox.Width <= diagram.Width; x += ZoomFactor)

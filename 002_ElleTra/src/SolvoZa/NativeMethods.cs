@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -24,6 +25,17 @@ namespace SolvoZa
             catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
             {
                 Control control = Control.FromHandle(hWnd);
+                var form = control as Form;
+                // nor is TransparencyKey honoured: the form shows what lies beneath it instead
+                if (form != null && form.TransparencyKey != Color.Empty)
+                {
+                    var image = new Bitmap(form.Width, form.Height);
+                    Rectangle visible = Rectangle.Intersect(form.Bounds, SystemInformation.VirtualScreen);
+                    using (Graphics graphics = Graphics.FromImage(image))
+                        graphics.CopyFromScreen(visible.Location, new Point(visible.X - form.Left, visible.Y - form.Top), visible.Size);
+                    form.BackgroundImage?.Dispose();
+                    form.BackgroundImage = image;
+                }
                 control?.Show();
                 return control != null;
             }

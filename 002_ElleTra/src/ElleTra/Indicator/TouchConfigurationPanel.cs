@@ -315,6 +315,7 @@ namespace ElleTra
                 dgvColors.Rows.Add(color.Name, color, index);
             }
             pMimicTouchEditor.SetBackgroundColor(((ColorRgb565)dgvColors[1, 25].Value).Color);
+            pMimicTouchEditor.Configuration = _configuration;
 
             pScaleAndDecimals.Configuration = _configuration;
 

@@ -61,6 +61,7 @@ namespace ElleTra
                 Localization.ElementSizeLarge
             });
             elementSizeComboBox.SelectedIndex = 0;
+            label1TextBox.MaxLength = label2TextBox.MaxLength = label3TextBox.MaxLength = TouchElement.MaxLabelLength;
 
             // System colors that give a nice look in default theme and Windows 7 'Aero'
             mimicDiagramBorder.BackColor = VisualStyleInformation.TextControlBorder;
@@ -394,6 +395,7 @@ namespace ElleTra
                 Location = new Point(-1, -1)
             };
             _overlayForm.DoDragDrop(dragState, DragDropEffects.All);
+            _overlayForm.Hide();
         }
 
         void pictureBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -830,7 +832,8 @@ namespace ElleTra
 
         void RemoveClickedOnElement()
         {
-            MovablePictureBox pictureBox = (mimicElementContextMenu.SourceControl as MovablePictureBox);
+            // Mono leaves SourceControl empty: the element right-clicked is the one selected
+            MovablePictureBox pictureBox = (mimicElementContextMenu.SourceControl as MovablePictureBox) ?? mimicTouchDiagram.SelectedItems.FirstOrDefault();
 
             if (pictureBox == null)
             {
@@ -954,6 +957,14 @@ namespace ElleTra
             }            
 
             return outElements.ToArray();
+        }
+
+        /// <summary>
+        /// Конфигурация, которую показывает панель Touch: её цвет фона меняет редактор
+        /// </summary>
+        public TouchConfiguration Configuration
+        {
+            set { _cfg = value; }
         }
 
         public void SetMimicElements(TouchConfiguration cfg, IList<TouchElement> elements)

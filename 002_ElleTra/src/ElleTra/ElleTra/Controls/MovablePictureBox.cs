@@ -201,6 +201,9 @@ namespace ElleTra
         {
             base.OnMouseDown(e);
             Focus();
+            // a right click selects the element too, so that its context menu acts on it
+            if (e.Button == MouseButtons.Right && !IsSelected)
+                IsSelected = true;
             if (e.Button != MouseButtons.Left)
                 return;
             _mouseDownLocation = e.Location;
