@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Es.Devices.Common.Protocols.Modbus;
 using SolvoZa;
 
@@ -245,7 +246,7 @@ namespace IED
                 UInt16 itemValue = ModbusBitConverter.ToUInt16(data, dataOffset);
                 dataOffset += 2;
 
-                foreach (var item in IndicatorDisplayItem.Items)
+                foreach (var item in new[] { IndicatorDisplayItem.Empty }.Concat(IndicatorDisplayItem.Items))
                 {
                     if (itemValue == item.Value)
                     {

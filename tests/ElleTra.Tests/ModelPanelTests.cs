@@ -34,6 +34,14 @@ namespace ElleTra.Tests
                 LedConfiguration read = Read(configuration);
                 Assert.Equal(1500, read.RequestInterval);
                 Assert.Equal(250f, read.Settings[0].MaxValue);
+
+                Ui.Field<CheckBox>(panel, "chbUseSleepMode").Checked = true;
+                Ui.Field<NumericUpDown>(panel, "nudSleepModeDelay").Value = 30;
+                var other = (LedConfiguration)IndicatorConfiguration.GetConfiguration(version.Model, version);
+                other.SetVersion(version);
+                panel.Configuration = other;
+                Assert.False(other.UseSleepMode);
+                Assert.NotEqual(30, other.SleepModeDelay);
             }
         }
 
@@ -113,7 +121,15 @@ namespace ElleTra.Tests
                 panel.IndicatorVersion = configuration.Version;
                 Ui.Field<CheckBox>(panel, "chbAutoMaximums").Checked = false;
                 Ui.Field<NumericUpDown>(panel, "nudMaximumCurrent").Value = 7;
-                Assert.Equal(7, Read(configuration).MaximumCurrent);
+                Ui.Field<NumericUpDown>(panel, "nudMaximumActivePower").Value = 9;
+                configuration.DisplayItems.Clear();
+                foreach (var item in new[] { IndicatorDisplayItem.PhaseCVoltage, IndicatorDisplayItem.Empty, IndicatorDisplayItem.PhaseAVoltage })
+                    configuration.DisplayItems.Add(item);
+
+                MimicConfiguration read = Read(configuration);
+                Assert.Equal(7, read.MaximumCurrent);
+                Assert.Equal(9, read.MaximumActivePower);
+                Assert.Equal(configuration.DisplayItems.Select(i => i.Value), read.DisplayItems.Select(i => i.Value));
             }
         }
 

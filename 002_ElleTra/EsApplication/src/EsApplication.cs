@@ -22,7 +22,7 @@ namespace SolvoZa
             {
                 splash.StartPosition = FormStartPosition.CenterScreen;
                 splash.Show();
-                splash.Refresh();
+                Application.DoEvents(); // Mono paints a shown form only when messages are processed
                 form = new TForm();
             }
             Application.Run(form);

@@ -160,7 +160,9 @@ namespace ElleTra
             _refilling++;
             object selected = cmbAddress.SelectedItem;
             cmbAddress.Items.Clear();
-            foreach (byte address in descriptions.Select(d => d.EnipAddress).Where(a => a != 0).Distinct())
+            // BasePQI and BaseU have no ENIP page to take an address from: any Modbus address
+            foreach (byte address in _model == IndicatorModel.BasePQI || _model == IndicatorModel.BaseU ? Enumerable.Range(1, 247).Select(a => (byte)a)
+                     : descriptions.Select(d => d.EnipAddress).Where(a => a != 0).Distinct())
                 cmbAddress.Items.Add(address);
             if (selected != null)
                 Address = (byte)selected;
@@ -188,7 +190,8 @@ namespace ElleTra
             ProtocolType = protocol;
             SetRowVisible(cmbEnipType, IndicatorVersion.SupportsEnipType(_model, _versionNumber));
             SetRowVisible(nudDiscreteInputsCount, IndicatorVersion.SupportsDiscreteInputsCount(_model, _versionNumber));
-            bool coefficients = IndicatorVersion.SupportsEnipCoefficients(_model, _versionNumber);
+            // Touch keeps its coefficients in the ENIP list only
+            bool coefficients = IndicatorVersion.SupportsEnipCoefficients(_model, _versionNumber) && _model != IndicatorModel.Touch;
             SetRowVisible(nudCurrentCoefficient, coefficients);
             SetRowVisible(nudVoltageCoefficient, coefficients);
             _refilling--;

@@ -104,11 +104,11 @@ namespace ElleTra
             nudMaximumLineVoltage.ValueChanged += UpdateConfiguration;
             nudMaximumCurrent.ValueChanged += UpdateConfiguration;
             nudMaximumActivePower.ValueChanged +=
-                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumActivePower.Value, lMinimum4, lMinimumActivePower); };
+                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumActivePower.Value, lMinimum4, lMinimumActivePower); UpdateConfiguration(sender, e); };
             nudMaximumReactivePower.ValueChanged +=
-                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumReactivePower.Value, lMinimum5, lMinimumReactivePower); };
+                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumReactivePower.Value, lMinimum5, lMinimumReactivePower); UpdateConfiguration(sender, e); };
             nudMaximumApparentPower.ValueChanged +=
-                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumApparentPower.Value, lMinimum6, lMinimumApparentPower); };
+                (sender, e) => { UpdateLabelMinimum((ushort) nudMaximumApparentPower.Value, lMinimum6, lMinimumApparentPower); UpdateConfiguration(sender, e); };
             lEditDisplayMode.LinkClicked += lEditDisplayMode_LinkClicked;
             pEnipDescriptions.AddressChanged += pEnipDescriptions_AddressChanged;
             pEnipDescriptions.AddressesModified += pEnipDescriptions_AddressesModified;

@@ -258,6 +258,7 @@ namespace ElleTra
 
 		void UpdateDisplayModes()
 		{
+			bool wasUpdating = updating;
 			updating = true;
 			cmbDisplayMode.Items.Clear();
 
@@ -271,11 +272,12 @@ namespace ElleTra
 				UpdateAdditionalDisplayModes();
 			}			
 
-			updating = false;
+			updating = wasUpdating;
 		}
 
 		void UpdateAdditionalDisplayModes()
 		{
+			bool wasUpdating = updating;
 			updating = true;
 			cmbAdditionalDisplayMode.Items.Clear();
 
@@ -295,7 +297,7 @@ namespace ElleTra
 			}
 			
 			pAdditionalDisplayMode.Visible = cmbAdditionalDisplayMode.Items.Count > 0;
-			updating = false;
+			updating = wasUpdating;
 		}
 		
 		void UpdateListViewPriorities()

@@ -441,12 +441,12 @@ namespace ElleTra
                 _configuration.VoltageScale = IndicatorScale.Kilo;
             }
 
-            if (kilo_i && kilo_v && (UInt16)_configuration.PowerScale <= (Int32)IndicatorScale.Mega)
+            if (kilo_i && kilo_v && (UInt16)_configuration.PowerScale < (Int32)IndicatorScale.Mega)
             {
                 updated = true;
                 _configuration.PowerScale = IndicatorScale.Mega;
             }
-            else if ((kilo_i || kilo_v) && (UInt16)_configuration.PowerScale <= (Int32)IndicatorScale.Kilo)
+            else if ((kilo_i || kilo_v) && (UInt16)_configuration.PowerScale < (Int32)IndicatorScale.Kilo)
             {
                 updated = true;
                 _configuration.PowerScale = IndicatorScale.Kilo;
@@ -489,6 +489,8 @@ namespace ElleTra
                     ColorRgb565 value = (ColorRgb565)dgvColors[1, rowIndex].Value;
 
                     _configuration.Colors[i].Value = value.Value;
+                    if (i == 20)
+                        _configuration.TouchMnemoUnitColor = value.Color;
                     if (rowIndex == 25)
                         pMimicTouchEditor.SetBackgroundColor(value.Color);
                 }

@@ -62,12 +62,15 @@ namespace ElleTra
 			nudMaximumCurrent.ValueChanged += UpdateConfiguration;
 			nudMaximumActivePower.ValueChanged += (sender, e) => {
 				UpdateLabelMinimum((ushort)nudMaximumActivePower.Value, lMinimum4, lMinimumActivePower);
+				UpdateConfiguration(sender, e);
 			}; 
 			nudMaximumReactivePower.ValueChanged += (sender, e) => {
 				UpdateLabelMinimum((ushort)nudMaximumReactivePower.Value, lMinimum5, lMinimumReactivePower);
+				UpdateConfiguration(sender, e);
 			}; 
 			nudMaximumApparentPower.ValueChanged += (sender, e) => {
 				UpdateLabelMinimum((ushort)nudMaximumApparentPower.Value, lMinimum6, lMinimumApparentPower);
+				UpdateConfiguration(sender, e);
 			}; 
 
 			lEditDisplayMode.LinkClicked += lEditDisplayMode_LinkClicked;
