@@ -98,7 +98,7 @@ namespace IED
                 throw new InvalidOperationException("Failed to identify device");
             }
 
-            // only a configuration of the device's own slot (MainForm.GetConfigurationIndex) is reused
+            // only a configuration of the device's own slot is reused
             if (Configuration != null && Slot(Configuration.Version) != Slot(Version))
                 Configuration = null;
             switch (Version.Model)
@@ -127,7 +127,10 @@ namespace IED
             Configuration.SetVersion(Version);
         }
 
-        static IndicatorModel Slot(IndicatorVersion version)
+        /// <summary>
+        /// Модель, под которой хранится конфигурация версии: Seven без ENMV хранится как Mimic
+        /// </summary>
+        internal static IndicatorModel Slot(IndicatorVersion version)
         {
             return version.Model == IndicatorModel.Seven && !version.SupportENMVDevices ? IndicatorModel.Mimic : version.Model;
         }

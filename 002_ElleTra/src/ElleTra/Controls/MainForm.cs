@@ -161,12 +161,7 @@ namespace ElleTra
 
         private int GetConfigurationIndex(IndicatorVersion version)
         {
-            if (version.Model == IndicatorModel.Seven && !version.SupportENMVDevices)
-            {
-                return IndicatorVersion.Models.IndexOf(IndicatorModel.Mimic);
-            }
-
-            return IndicatorVersion.Models.IndexOf(version.Model);
+            return IndicatorVersion.Models.IndexOf(EnipIndicator.Slot(version));
         }
 
         /// <summary>
