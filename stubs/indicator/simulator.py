@@ -5,7 +5,7 @@ A Modbus RTU slave that speaks on stdin/stdout, run by socat on a pseudo-termina
 (see start.sh). It holds a register map (configuration block, identification at
 0x1400/0x1404), the Mimic model's element and table blobs and image list, and the
 Touch model's 12288-byte diagram area, and answers every function code ElleTra sends.
-Faults for tests: --silent, --bad-crc, --exception FC=CODE.
+Faults for tests: --silent, --silent-to FC, --bad-crc, --exception FC=CODE.
 """
 import argparse
 import os
@@ -94,9 +94,11 @@ def main():
     parser.add_argument("--id", type=lambda s: int(s, 0), required=True, help="identifier at 0x1400")
     parser.add_argument("--fw", type=lambda s: int(s, 0), default=0, help="firmware at 0x1404")
     parser.add_argument("--silent", action="store_true", help="never answer")
+    parser.add_argument("--silent-to", default="", help="FC,...: never answer these function codes")
     parser.add_argument("--bad-crc", action="store_true", help="answer with a wrong CRC")
     parser.add_argument("--exception", default="", help="FC=CODE: answer that function code with an exception")
     args = parser.parse_args()
+    silent_to = {int(x, 0) for x in args.silent_to.split(",") if x}
     exceptions = dict(tuple(int(x, 0) for x in pair.split("=")) for pair in args.exception.split(",") if pair)
 
     device = Indicator(args.id, args.fw)
@@ -119,7 +121,7 @@ def main():
                 buf = buf[1:]
                 continue
             frame, buf = buf[:length], buf[length:]
-            if frame[0] not in (0, device.registers[1]) or args.silent:
+            if frame[0] not in (0, device.registers[1]) or args.silent or frame[1] in silent_to:
                 continue
             if frame[1] in exceptions:
                 reply = bytes([frame[1] | 0x80, exceptions[frame[1]]])

@@ -77,7 +77,7 @@ namespace ElleTra
 
         public static void SetValue(CustomTrackBar trackBar, int scaledValue)
         {
-            SetValue(trackBar, scaledValue, trackBar.Minimum * trackBar.Multiplier);
+            SetValue(trackBar, scaledValue, trackBar.Minimum);
         }
 
         public static void SetValue(CustomTrackBar trackBar, int scaledValue, int defaultValue)

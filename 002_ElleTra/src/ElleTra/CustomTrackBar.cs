@@ -79,7 +79,7 @@ namespace ElleTra
         /// </summary>
         [DefaultValue(0)]
         public int Minimum {
-            get { return trackBar.Minimum * multiplier; }
+            get { return trackBar.Minimum; }
             set
             {
                 bool callValueChanged = trackBar.Value < value;

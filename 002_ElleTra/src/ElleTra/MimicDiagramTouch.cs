@@ -103,7 +103,7 @@ namespace ElleTra
                 {
                     int y = (index + j) / Width;
                     int x = (index + j) - y * Width;
-                    imgOut.SetPixel(x, y, Color.FromArgb(0, palette[rgb], palette[rgb], palette[rgb]));
+                    imgOut.SetPixel(x, y, Color.FromArgb(palette[rgb], palette[rgb], palette[rgb]));
                 }
                 index += iCount;
             }

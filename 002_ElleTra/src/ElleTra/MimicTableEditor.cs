@@ -165,7 +165,7 @@ namespace ElleTra
         {
             if (rowsView.RowCount > 0)
             {
-                rowsView[0, rowsView.RowCount - 1].Selected = true;
+                rowsView.CurrentCell = rowsView[0, rowsView.RowCount - 1];
             }
         }
 
@@ -201,7 +201,7 @@ namespace ElleTra
         {
             if (screensView.RowCount > 0)
             {
-                screensView[0, screensView.RowCount - 1].Selected = true;
+                screensView.CurrentCell = screensView[0, screensView.RowCount - 1];
             }
         }
 

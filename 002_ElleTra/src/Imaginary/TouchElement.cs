@@ -369,7 +369,7 @@ namespace IED.MimicDiagram
                     caption = new List<byte[]>();
                 }
 
-                for (var i = 0; i < caption.Count; i++) {
+                for (var i = 0; i < caption.Count && i < text.Length; i++) {
                     text[i] = System.Text.Encoding.Default.GetString(caption[i]).TrimEnd((char)0);
                 }
                 switch (caption.Count) {

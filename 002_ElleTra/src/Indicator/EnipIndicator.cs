@@ -341,6 +341,7 @@ namespace IED
             catch (TimeoutException)
             {
                 MimicTouchElements = null;
+                throw;
             }
 
         }

@@ -107,7 +107,7 @@ namespace IED
                     break;
             }
             
-            configuration.SetVersion(IndicatorVersion.GetLatestVersion(model));
+            configuration.SetVersion(version ?? IndicatorVersion.GetLatestVersion(model));
             return configuration;
         }
 

@@ -23,7 +23,7 @@ namespace SolvoZa.IO
 
         public byte[] GetBuffer()
         {
-            var buffer = ((MemoryStream)BaseStream).GetBuffer();
+            var buffer = ((MemoryStream)BaseStream).ToArray();
             Array.Resize(ref buffer, (int)BaseStream.Length);
 
             return buffer;

@@ -120,7 +120,7 @@ namespace IED
         {
             this.PhysicalMeaning = physicalMeaning;
             this.Multiplier = multiplier;
-            this.Divider = (ushort)(1F / multiplier);
+            this.Divider = (ushort)System.Math.Round(1F / multiplier);
         }
         
         /// <summary>

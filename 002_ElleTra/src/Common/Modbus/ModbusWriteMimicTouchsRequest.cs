@@ -23,6 +23,7 @@ namespace IED
             {
                 Packet[4] = (byte)(((data.Length - startAddress + 1) >> 1) >> 8 & 0xFF);
                 Packet[5] = (byte)(((data.Length - startAddress + 1) >> 1) & 0xFF);
+                Packet[6] = (byte)(data.Length - startAddress);
                 Array.Copy(data, startAddress, Packet, 7, data.Length - startAddress);
                 startAddress = (ushort)data.Length;
             }

@@ -108,6 +108,8 @@ namespace IED
                 this.Value = Es.Devices.Common.Protocols.Modbus.ModbusBitConverter.ToUInt16(data, index);
                 index += 2;
             }
+            this.Value = Math.Min(Math.Max(this.Value, (ushort)1), (ushort)1000);
+            UpdateNormalization();
         }
 
         public int CompareTo(Resolution other)

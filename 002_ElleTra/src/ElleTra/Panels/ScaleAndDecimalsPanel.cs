@@ -97,6 +97,7 @@ namespace ElleTra
 
             // View
             SuspendLayout();
+            Updating = true;
 
             // decimals
             decimalsPanel.Visible = !(_model == IndicatorModel.Seven);
@@ -235,6 +236,7 @@ namespace ElleTra
             if (_model == IndicatorModel.Touch)
                 cmbPowerFactorDecimals.Items.Add(Localization.Auto);
             cmbPowerFactorDecimals.Items.AddRange(new string[] { "0", "1", "2", "3" });
+            Updating = false;
 
             ResumeLayout(false);
             PerformLayout();

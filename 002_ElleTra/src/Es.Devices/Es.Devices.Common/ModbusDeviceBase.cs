@@ -256,7 +256,7 @@ namespace Es.Devices.Common
 			{
 				return ReadAndProcessPacket();
 			}
-			catch (Exception)
+			catch (Exception e) when (!(e is TimeoutException)) // a device that stopped replying is reported
 			{/* ignore */}
 
 			return new byte[] { };

@@ -73,6 +73,7 @@ namespace Es.Devices.Common
 
 		public virtual void Dispose()
 		{
+			Close();
 			IsOpen = false;
 		}
 

@@ -179,7 +179,7 @@ namespace IED
         {
             var buffer = new byte[ByteLength];
             var index = 0;
-            ModbusBitConverter.GetBytes((ushort) SlaveValue).CopyTo(buffer, index);
+            ModbusBitConverter.GetBytes((ushort) (IsMaster ? MasterValue : SlaveValue)).CopyTo(buffer, index);
             index += 2;
             ModbusBitConverter.GetBytes((ushort) Address).CopyTo(buffer, index);
             index += 2;
@@ -301,13 +301,13 @@ namespace IED
             {
                 for (var y = 0; y < Settings[x].Count; ++y)
                 {
-                    ModbusBitConverter.GetBytes((uint) Math.Round(Settings[x][y].Value *
+                    ModbusBitConverter.GetBytes((uint) (long) Math.Round(Settings[x][y].Value *
                         Settings[x].Scale), WordOrder.LowFirst).CopyTo(buffer, index);
                     index += 4;
 
                     if (Version.Number > 2)
                     {
-                        ModbusBitConverter.GetBytes((uint)Math.Round(Settings[x][y].Hysteresis *
+                        ModbusBitConverter.GetBytes((uint)(long)Math.Round(Settings[x][y].Hysteresis *
                             Settings[x].Scale), WordOrder.LowFirst).CopyTo(buffer, index);
                         index += 4;
                     }

@@ -186,6 +186,7 @@ namespace ElleTra {
             });
 
             _initialized = true;
+            if (_descriptions != null) UpdateView();
         }
 
         public bool AddDescription() {
@@ -268,6 +269,7 @@ namespace ElleTra {
         /// </summary>
         /// <param name="version">Новый вариант блока с обновлённой информацией.</param>
         public void SetVersion(IndicatorVersion version) {
+            IndicatorModel = version.Model; // the text limit follows the model
             _model = version.Model;
             _versionNumber = version.Number;
             Initialize();

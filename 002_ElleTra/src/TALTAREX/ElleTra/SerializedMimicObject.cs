@@ -103,6 +103,7 @@ namespace ElleTra
                 reader.Skip();
                 return;
             }
+            model = type == 52 ? IndicatorModel.Touch : IndicatorModel.Mimic;
             if (type == 52)
                 ReadTouchMimicXML(reader);
             else
@@ -151,6 +152,10 @@ namespace ElleTra
                     {
                         objTouch.Labels[i] = reader.ReadElementString();
                     }
+                    else
+                    {
+                        reader.Skip();
+                    }
                     i++;
                 }
                 reader.ReadEndElement();
@@ -196,6 +201,10 @@ namespace ElleTra
                     if (i < obj.Labels.Length)
                     {
                         obj.Labels[i] = reader.ReadElementString();
+                    }
+                    else
+                    {
+                        reader.Skip();
                     }
                     i++;
                 }

@@ -718,7 +718,7 @@ namespace IED
         {
             get
             {
-                return SupportsMimicLabelCustom(this.FirmwareVersion.Value);
+                return FirmwareVersion != null && SupportsMimicLabelCustom(this.FirmwareVersion.Value);
             }
         }
 

@@ -326,7 +326,7 @@ namespace IED
             offset += 2;
             this.ProtocolType = (IndicatorProtocolType)ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
-            this.OperationMode = ModbusBitConverter.ToUInt16(data, offset);
+            this.OperationMode = operationMode = ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
             this.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;

@@ -4,8 +4,9 @@ namespace Es.Devices.Common.Protocols.Modbus
     {
         protected override int GetExpectedLength()
         {
-            var length = Request[5] / 8;
-            if ((Request[5] % 8) > 0)
+            var quantity = Request[4] << 8 | Request[5];
+            var length = quantity / 8;
+            if ((quantity % 8) > 0)
             {
                 length++;
             }
