@@ -75,7 +75,7 @@ namespace SolvoZa
             }
             catch (Exception)
             {
-                // the update service cannot be reached: go on with the installed version
+                // the update service cannot be reached or its update is refused: go on with the installed version
             }
         }
     }

@@ -9,6 +9,11 @@ namespace ElleTra
     /// </summary>
     public class DataGridViewGroupRow : DataGridViewRow
     {
+        // DataGridViewRow.Clone creates the row through this one
+        public DataGridViewGroupRow() : this(null)
+        {
+        }
+
         public DataGridViewGroupRow(string groupTitle)
         {
             Title = groupTitle;

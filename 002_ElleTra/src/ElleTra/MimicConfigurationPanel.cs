@@ -388,14 +388,15 @@ namespace ElleTra
         /// </summary>
         private void lEditDisplayMode_LinkClicked(object sender, EventArgs e)
         {
-            DisplayModeEditorDialog dialog = new DisplayModeEditorDialog(_cfg.DisplayItems);
-
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (DisplayModeEditorDialog dialog = new DisplayModeEditorDialog(_cfg.DisplayItems))
             {
-                _cfg.DisplayItems.Clear();
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    _cfg.DisplayItems.Clear();
 
-                foreach (IndicatorDisplayItem item in dialog.DisplayItems)
-                    _cfg.DisplayItems.Add(item);
+                    foreach (IndicatorDisplayItem item in dialog.DisplayItems)
+                        _cfg.DisplayItems.Add(item);
+                }
             }
         }
 

@@ -68,7 +68,7 @@ namespace ElleTra
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

@@ -327,7 +327,7 @@ namespace IED.MimicDiagram
          }
          catch (Exception)
          {
-            return null;
+            throw;
          }
      }
 

@@ -230,9 +230,9 @@ namespace SolvoZa
             {
                 btnShowDialog.Visible = value;
                 if (value)
-                    this.MinimumSize = new System.Drawing.Size(70, 22);
+                    base.MinimumSize = new System.Drawing.Size(70, 22);
                 else
-                    this.MinimumSize = new System.Drawing.Size(43, 22);
+                    base.MinimumSize = new System.Drawing.Size(43, 22);
 
                 UpdateColorBoxBounds();
                 this.Invalidate();

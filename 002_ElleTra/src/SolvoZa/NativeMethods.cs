@@ -52,8 +52,10 @@ namespace SolvoZa
                 var form = Control.FromHandle(new IntPtr(hWnd)) as Form;
                 if (form == null)
                     return false;
-                form.TopMost = hWndInsertAfter == -1;
-                form.SetBounds(X, Y, cx, cy);
+                if ((uFlags & 0x0004) == 0) // SWP_NOZORDER
+                    form.TopMost = hWndInsertAfter == -1;
+                form.SetBounds(X, Y, cx, cy, ((uFlags & 0x0002) == 0 ? BoundsSpecified.Location : 0) // SWP_NOMOVE
+                    | ((uFlags & 0x0001) == 0 ? BoundsSpecified.Size : 0)); // SWP_NOSIZE
                 return true;
             }
         }

@@ -77,6 +77,18 @@ namespace SolvoZa
                 base.RemoveItem(index);
                 _owner.OnPagesChanged(page, false);
             }
+
+            protected override void ClearItems()
+            {
+                while (Count > 0)
+                    RemoveItem(Count - 1);
+            }
+
+            protected override void SetItem(int index, Page page)
+            {
+                RemoveItem(index);
+                InsertItem(index, page);
+            }
         }
 
         Page _selectedPage;

@@ -60,7 +60,9 @@ namespace SolvoZa.Update
                 Directory.CreateDirectory(files);
                 foreach (string file in client.DownloadString(new Uri(service, "files.txt")).Split('\n').Select(f => f.Trim()).Where(f => f.Length > 0))
                 {
-                    string destination = Path.Combine(files, file);
+                    string destination = Path.GetFullPath(Path.Combine(files, file));
+                    if (!destination.StartsWith(Path.GetFullPath(files) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                        throw new InvalidDataException("File outside the update: " + file);
                     Directory.CreateDirectory(Path.GetDirectoryName(destination));
                     client.DownloadFile(new Uri(service, "files/" + file), destination);
                 }

@@ -183,7 +183,8 @@ namespace ElleTra
             if (_updating || _cfg == null || row < 0)
                 return;
             DataGridViewCellCollection cells = dgvEnmv.Rows[row].Cells;
-            ushort maxLevel = Convert.ToUInt16(cells["colMaxLevel"].Value), addLevel = Convert.ToUInt16(cells["colAddLevel"].Value);
+            // a cleared level cell holds DBNull: it stands for 0
+            ushort maxLevel = cells["colMaxLevel"].Value as ushort? ?? 0, addLevel = cells["colAddLevel"].Value as ushort? ?? 0;
             _cfg.Trans[row].MaxLevel = new[] { (byte)maxLevel, (byte)(maxLevel >> 8) };
             _cfg.Trans[row].AddLevel = new[] { (byte)addLevel, (byte)(addLevel >> 8) };
             _cfg.UnitsEnmvAnalog[row].Type = (byte)(ENMVUnitsType)cells["colUnitsType"].Value;

@@ -145,7 +145,8 @@ namespace SolvoZa.Design
                 rectangle.Width--;
                 rectangle.Height--;
 
-                graphics.DrawRectangle(BorderPen, rectangle);
+                using (Pen pen = BorderPen)
+                    graphics.DrawRectangle(pen, rectangle);
             }
 
             private static Page GetParentPage(Control control) {

@@ -40,7 +40,7 @@ namespace ElleTra {
         public override DataGridViewCell CellTemplate {
             get { return base.CellTemplate; }
             set {
-                if ((value != null) && !value.GetType().IsAssignableFrom(typeof(DataGridViewRgb565Cell)))
+                if ((value != null) && !typeof(DataGridViewRgb565Cell).IsAssignableFrom(value.GetType()))
                     throw new InvalidCastException("Cell must be a DataGridViewRgb565Cell");
                 base.CellTemplate = value;
             }

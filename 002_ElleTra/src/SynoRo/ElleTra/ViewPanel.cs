@@ -123,6 +123,7 @@ namespace ElleTra {
 
             rectangle2.Intersect(e.ClipRectangle);
             e.Graphics.FillRectangle(gradientBrush, rectangle2);
+            gradientBrush.Dispose();
 
             if (rectangle2.Top != clientRectangle.Top) {
                 return;

@@ -74,7 +74,7 @@ namespace ElleTra
             int thumbWidth = 0;
             foreach (var element in TouchElement.Elements)
             {
-                int factor = (element.Size == ElementSize.Small) ? ZoomFactor : 1;
+                int factor = (element.Size == ElementSize.All) ? ZoomFactor : 2;
                 thumbWidth = Math.Max(thumbWidth, element.InitialImage.Width * factor);
                 thumbWidth = Math.Max(thumbWidth, element.InitialImage.Height * factor);
             }
@@ -792,7 +792,10 @@ namespace ElleTra
             {
                 pb.Visible = false;
                 pb.IsSelected = false;
+                Image image = pb.Image;
                 pb.Image = null;
+                if (image != null && image != pb.TouchElement?.InitialImage)
+                    image.Dispose();
             }
 
             _selecting = true;

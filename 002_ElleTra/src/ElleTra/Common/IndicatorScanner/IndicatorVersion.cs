@@ -53,7 +53,7 @@ namespace IED
                 new IndicatorVersion(IndicatorModel.Mimic, 1, 3796046100, 256, 456, IndicatorDisplayMode.MimicModes),
                 new IndicatorVersion(IndicatorModel.Mimic, 2, 3796046100, 1024, 456, IndicatorDisplayMode.MimicModes),
                 new IndicatorVersion(IndicatorModel.Mimic, 3, 3796046100, 1024, 456, IndicatorDisplayMode.MimicModes),
-                new IndicatorVersion(IndicatorModel.Mimic, 2, 3796046100, 131332, 464, IndicatorDisplayMode.MimicModes),
+                new IndicatorVersion(IndicatorModel.Mimic, 4, 3796046100, 131332, 464, IndicatorDisplayMode.MimicModes),
                 
                 new IndicatorVersion(IndicatorModel.Touch, 1, 327685, 819),
                 new IndicatorVersion(IndicatorModel.Touch, 2, 327761, 819),

@@ -224,11 +224,12 @@ namespace ElleTra
 
 		void lEditDisplayMode_LinkClicked(object sender, EventArgs e)
 		{
-			var dialog = new DisplayModeEditorDialog(_cfg.DisplayItems);
-			if(dialog.ShowDialog() == DialogResult.OK) {
-				_cfg.DisplayItems.Clear();
-				foreach(var item in dialog.DisplayItems)
-					_cfg.DisplayItems.Add(item);
+			using(var dialog = new DisplayModeEditorDialog(_cfg.DisplayItems)) {
+				if(dialog.ShowDialog() == DialogResult.OK) {
+					_cfg.DisplayItems.Clear();
+					foreach(var item in dialog.DisplayItems)
+						_cfg.DisplayItems.Add(item);
+				}
 			}
 		}
 

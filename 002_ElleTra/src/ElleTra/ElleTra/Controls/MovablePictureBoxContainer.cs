@@ -248,6 +248,7 @@ namespace ElleTra
                 _selectingWithMouse = false;
                 Cursor = Cursors.Arrow;
                 SuspendLayout();
+                BackgroundImage?.Dispose();
                 BackgroundImage = null;
                 BackgroundImageLayout = ImageLayout.None;
                 foreach (KeyValuePair<Control, bool> pair in _visibilityCache)
@@ -362,6 +363,7 @@ namespace ElleTra
             {
                 picture.Location = new Point(picture.Left + xOffset, picture.Top + yOffset);
             }
+            callerPicture.Move -= new EventHandler(Control_Move);
             callerPicture.Move += new EventHandler(Control_Move);
         }
 

@@ -297,6 +297,10 @@ namespace IED
                     bytes[offset++] = Trans[i].AddLevel[1];
                     bytes[offset++] = Trans[i].AddLevel[0];
                 }
+                else
+                {
+                    offset += 4;
+                }
             }
 
             for (int i = 0; i < UnitsEnmvAnalog.Length; i++)
@@ -305,6 +309,10 @@ namespace IED
                 {
                     bytes[offset++] = UnitsEnmvAnalog[i].Order;
                     bytes[offset++] = UnitsEnmvAnalog[i].Type;
+                }
+                else
+                {
+                    offset += 2;
                 }
             }
             return bytes;

@@ -210,13 +210,14 @@ namespace SolvoZa
                     // Size first part of message (fitting within maximum width)
                     int charactersFitted = _message.Length;
                     int linesFilled = 1;
-                    SizeF parentSize = new SizeF(e.ClipRectangle.Width * 0.75f, (float)(e.ClipRectangle.Height));
+                    Rectangle bounds = new Rectangle(Point.Empty, Parent.Size);
+                    SizeF parentSize = new SizeF(bounds.Width * 0.75f, (float)(bounds.Height));
                     SizeF sizeLimit = new SizeF(parentSize.Width - Parent.Padding.Left, parentSize.Height - Parent.Padding.Vertical);
                     SizeF size = e.Graphics.MeasureString(_message, Parent.Font, sizeLimit, stringFormat, out charactersFitted, out linesFilled);
 
                     // Calculate bounds
-                    RectangleF contentBounds = new RectangleF(e.ClipRectangle.Location, parentSize);
-                    PointF pointF = new PointF(Parent.Padding.Left, Parent.Padding.Top + 0.5f * (e.ClipRectangle.Height - size.Height));
+                    RectangleF contentBounds = new RectangleF(bounds.Location, parentSize);
+                    PointF pointF = new PointF(Parent.Padding.Left, Parent.Padding.Top + 0.5f * (bounds.Height - size.Height));
 
                     // Draw background
                     e.Graphics.FillRectangle(SystemBrushes.Highlight, contentBounds);

@@ -51,7 +51,7 @@ namespace Es.Devices.Common.Protocols.Modbus
         private int GetIndex(byte id)
         {
             var index = id - StartingObjectId;
-            if (index > _values.Length) { throw new ArgumentException(); }
+            if (index < 0 || index >= _values.Length) { throw new ArgumentException(); }
             return index;
         }
 
