@@ -46,7 +46,7 @@ namespace ElleTra
             }
             toolbar.Controls["addButton"].Click += (s, e) => AddSelectedInventoryElement();
             toolbar.Controls["removeButton"].Click += (s, e) => RemoveSelectedElements();
-            toolbar.Controls["clearButton"].Click += (s, e) => diagram.Controls.Clear();
+            toolbar.Controls["clearButton"].Click += (s, e) => ClearDiagram();
 
             diagram.Size = new Size(DiagramSize.Width * ZoomFactor, DiagramSize.Height * ZoomFactor);
             diagram.Location = new Point(1, 1);
@@ -141,7 +141,17 @@ namespace ElleTra
         void RemoveSelectedElements()
         {
             foreach (MovablePictureBox pictureBox in diagram.SelectedItems.ToArray())
+            {
                 diagram.Controls.Remove(pictureBox);
+                pictureBox.Dispose();
+            }
+        }
+
+        // disposing a picture box also takes it off the diagram
+        void ClearDiagram()
+        {
+            foreach (Control control in diagram.Controls.Cast<Control>().ToArray())
+                control.Dispose();
         }
 
         void UpdateControls()
@@ -181,7 +191,7 @@ namespace ElleTra
 
         public void SetMimicElements(IList<MimicElement> elements)
         {
-            diagram.Controls.Clear();
+            ClearDiagram();
             foreach (MimicElement element in elements ?? new MimicElement[0])
             {
                 if (element.Id == MimicElement.BackgroundId)

@@ -36,7 +36,12 @@ namespace SolvoZa
                     form.BackgroundImage?.Dispose();
                     form.BackgroundImage = image;
                 }
-                control?.Show();
+                if (nCmdShow == 0) // SW_HIDE
+                    control?.Hide();
+                else
+                    control?.Show();
+                if (form != null && (nCmdShow == 2 || nCmdShow == 6 || nCmdShow == 7)) // SW_SHOWMINIMIZED, SW_MINIMIZE, SW_SHOWMINNOACTIVE
+                    form.WindowState = FormWindowState.Minimized;
                 return control != null;
             }
         }

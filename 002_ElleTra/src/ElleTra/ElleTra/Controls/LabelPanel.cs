@@ -76,10 +76,12 @@ namespace ElleTra
             e.Graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
             e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
             var size = new Size(OriginalImage.Width * _zoomFactor, OriginalImage.Height * _zoomFactor);
-            var attributes = new System.Drawing.Imaging.ImageAttributes();
-            attributes.SetColorKey(Color.White, Color.White);
-            e.Graphics.DrawImage(OriginalImage, new Rectangle(new Point(0, (Height - size.Height) / 2), size),
-                0, 0, OriginalImage.Width, OriginalImage.Height, GraphicsUnit.Pixel, attributes);
+            using (var attributes = new System.Drawing.Imaging.ImageAttributes())
+            {
+                attributes.SetColorKey(Color.White, Color.White);
+                e.Graphics.DrawImage(OriginalImage, new Rectangle(new Point(0, (Height - size.Height) / 2), size),
+                    0, 0, OriginalImage.Width, OriginalImage.Height, GraphicsUnit.Pixel, attributes);
+            }
         }
     }
 }

@@ -185,9 +185,11 @@ namespace ElleTra
             }
             if (direction != Direction.None)
             {
+                bool moving = SelectedItems.Count > 0 && SelectedItems.All(x => x.CanMove(direction));
                 MoveSelectedItemsByPixel(direction);
                 e.IsInputKey = true;
-                OnItemsMoved();
+                if (moving)
+                    OnItemsMoved();
             }
         }
 
@@ -255,6 +257,7 @@ namespace ElleTra
                 {
                     pair.Key.Visible = pair.Value;
                 }
+                _visibilityCache.Clear();
                 ResumeLayout(true);
 
                 Rectangle r = MakeRectangle(this._selectionBasePoint, e.Location);

@@ -328,7 +328,9 @@ namespace IED
             offset += 2;
             this.Address = (byte)ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
-            this.SoftVersion = ModbusBitConverter.ToUInt32(data, offset, WordOrder.LowFirst);
+            byte[] temp = BitConverter.GetBytes(ModbusBitConverter.ToUInt32(data, offset, WordOrder.LowFirst));
+            Array.Reverse(temp);
+            this.SoftVersion = BitConverter.ToUInt32(temp, 0);
             offset += 4;
             this.BaudRate = ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
