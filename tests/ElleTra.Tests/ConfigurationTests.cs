@@ -38,12 +38,42 @@ namespace ElleTra.Tests
             var configuration = (TouchConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Touch);
             configuration.Settings[0][0].Trigger = TouchSettingTrigger.Lower;
             configuration.Settings[0][1].Trigger = TouchSettingTrigger.Raise;
+            configuration.Settings[2][0].Value = -5;
+            byte[] bytes = configuration.GetBytes();
+            bytes[1] = configuration.MasterValue;
 
             var read = (TouchConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Touch);
-            read.FromBinaryData(configuration.GetBytes());
+            read.FromBinaryData(bytes);
 
             Assert.Equal(TouchSettingTrigger.Lower, read.Settings[0][0].Trigger);
             Assert.Equal(TouchSettingTrigger.Raise, read.Settings[0][1].Trigger);
+            Assert.Equal(-5, read.Settings[2][0].Value);
+            Assert.Equal(read.MasterValue, read.GetBytes()[1]);
+        }
+
+        [Fact]
+        public void SevenKeepsItsUnitsDisplayModeAndSoftwareVersion()
+        {
+            var configuration = (SevenConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Seven);
+            configuration.UnitsEnmvAnalog[0] = new ENMVUnits { Type = 2, Order = 1 };
+            configuration.OperationMode = 2;
+            configuration.SoftVersion = 66049;
+
+            var read = (SevenConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Seven);
+            read.FromBinaryData(configuration.GetBytes());
+
+            Assert.Equal((2, 1), (read.UnitsEnmvAnalog[0].Type, read.UnitsEnmvAnalog[0].Order));
+            Assert.Equal(2, read.DisplayModeIndex);
+            Assert.Equal(66049u, read.SoftVersion);
+        }
+
+        [Fact]
+        public void RatiosAndDividersFollowTheirValues()
+        {
+            var resolution = new EnipResolution(1000, 40);
+            resolution.RestoreFromBinaryData(new byte[] { 200, 0, 10, 0 }, 0);
+            Assert.Equal(0.2f, resolution.Current.Normalization);
+            Assert.Equal(1000, Normalization.Current.Divider);
         }
 
         [Theory]
@@ -56,6 +86,15 @@ namespace ElleTra.Tests
             var version = IndicatorVersion.GetVersion(id, firmware);
             Assert.Equal(model, version.Model);
             Assert.Equal(number, version.Number);
+        }
+
+        [Fact]
+        public void AConfigurationKeepsTheVersionAskedForAndTheLatestMimicHasCustomLabels()
+        {
+            var version = IndicatorVersion.GetVersion(IndicatorModel.Full3, 2);
+            Assert.Equal(2, IndicatorConfiguration.GetConfiguration(IndicatorModel.Full3, version).Version.Number);
+            Assert.True(IndicatorVersion.GetLatestVersion(IndicatorModel.Mimic).SupportMimicLabelCustom);
+            Assert.False(IndicatorVersion.GetVersion(IndicatorModel.Touch, 1).SupportMimicLabelCustom);
         }
 
         [Fact]

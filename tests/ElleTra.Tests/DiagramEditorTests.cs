@@ -124,20 +124,22 @@ namespace ElleTra.Tests
                 Assert.False(addRow.Enabled);
                 Assert.Equal(TableViewModel.MaxRowCount, rowsView.Rows.Count);
                 Assert.True(Ui.Field<Button>(editor, "removeRowButton").Enabled);
+                Assert.Same(editor.ViewModel.Rows.Last(), editor.ViewModel.SelectedRow);
                 for (int i = 0; i < TableViewModel.MaxScreenCount; i++)
                     Ui.Raise(addScreen, "OnClick", EventArgs.Empty);
                 Assert.False(addScreen.Enabled);
+                Assert.Same(editor.ViewModel.Screens.Last(), editor.ViewModel.SelectedScreen);
                 Assert.Equal(editor.ViewModel.Rows[31].Title, screenRowsView[1, 31].Value);
 
                 screenRowsView.CurrentCell = screenRowsView[0, 31];
                 Ui.Raise(screenRowsView, "OnCellContentClick", new DataGridViewCellEventArgs(0, 31));
                 Table table = panel.GetMimicTable();
-                Assert.Equal(new[] { 31 }, table.Screens[0].RowIndices);
+                Assert.Equal(new[] { 31 }, table.Screens.Last().RowIndices);
                 editor.ViewModel.SelectedRow = editor.ViewModel.Rows[0];
                 Ui.Raise(Ui.Field<Button>(editor, "removeRowButton"), "OnClick", EventArgs.Empty);
                 Assert.Equal(TableViewModel.MaxRowCount - 1, table.Rows.Count);
                 Assert.True(addRow.Enabled);
-                Assert.Equal(new[] { 30 }, table.Screens[0].RowIndices);
+                Assert.Equal(new[] { 30 }, table.Screens.Last().RowIndices);
 
                 editor.ViewModel.RowTitleAlign = Align.Right;
                 panel.SetMimicDiagram(new MimicElement[0], table);
@@ -146,6 +148,31 @@ namespace ElleTra.Tests
                 Ui.Raise(Ui.Field<Button>(editor, "clearScreensButton"), "OnClick", EventArgs.Empty);
                 Assert.Empty(table.Screens);
                 Assert.True(addScreen.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TouchDiagramBytesAndDiagramFilesReadBackWhole()
+        {
+            byte[] bytes = ElementTouchSerializer.Serialize(new[] { TouchElement.Create(49, ElementSize.All) }, Color.White);
+            var image = (Bitmap)new MimicDiagramTouch(bytes).Mimics()[0].States[0].imageElement.InitionalImage;
+            Assert.Equal(255, image.GetPixel(0, 0).A);
+            Assert.NotNull(TouchElement.Create(49, ElementSize.All, Enumerable.Repeat(new byte[10], 4).ToList()));
+
+            string labels = string.Concat(Enumerable.Repeat("<Label>L</Label>", 6));
+            foreach (string xml in new[] { $"<E Size=\"All\" Id=\"49\" X=\"3\" Y=\"4\" Type=\"52\"><Labels>{labels}</Labels></E>",
+                                           $"<E Size=\"Medium\" Id=\"2\" X=\"3\" Y=\"4\"><Labels>{labels}</Labels></E>" })
+            {
+                var element = new ElleTra.SerializedMimicObject();
+                Assert.True(System.Threading.Tasks.Task.Run(() => element.ReadXml(System.Xml.XmlReader.Create(new System.IO.StringReader(xml)))).Wait(5000));
+                var written = new System.Text.StringBuilder();
+                using (var writer = System.Xml.XmlWriter.Create(written))
+                {
+                    writer.WriteStartElement("E");
+                    element.WriteXml(writer);
+                    writer.WriteEndElement();
+                }
+                Assert.Contains("X=\"3\" Y=\"4\"", written.ToString());
             }
         }
 

@@ -109,6 +109,14 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void TouchDiagramWriteToADeviceThatStoppedReplyingFails()
+        {
+            using (var standIn = new IndicatorStandIn("--id 0x00050052 --fw 10100008 --silent-to 0x27"))
+            using (var indicator = Connect(standIn))
+                Assert.Throws<TimeoutException>(() => indicator.WriteMimicDiagram(new[] { TouchElement.Create(49, ElementSize.All) }, indicator.Configuration));
+        }
+
+        [Fact]
         public void SilentDeviceTimesOut()
         {
             using (var standIn = new IndicatorStandIn("--id 0x36171112 --fw 6 --silent"))

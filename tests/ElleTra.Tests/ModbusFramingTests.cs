@@ -84,5 +84,16 @@ namespace ElleTra.Tests
             Assert.Equal(ModbusExceptionErrorCode.IllegalDataAddress, e.ErrorCode);
             Assert.Equal("Command 03 failed with error code 02 (IllegalDataAddress)", e.Message);
         }
+
+        [Fact]
+        public void LengthsAndBuffersCountAllTheirBytes()
+        {
+            ushort start = 0;
+            Assert.Equal(10, new IED.ModbusWriteMimicTouchDataRequest(0x27, new byte[10], ref start).GetBytes()[6]);
+            Assert.Equal(5 + 38, new ModbusReadCoilsResponse { Request = new byte[] { 0, 1, 0, 0, 1, 44, 0, 0 } }.ExpectedLength);
+            var writer = new SolvoZa.IO.ByteWriter(new byte[4]);
+            writer.Write((ushort)0x1234);
+            Assert.Equal(new byte[] { 0x34, 0x12, 0, 0 }, writer.GetBuffer());
+        }
     }
 }

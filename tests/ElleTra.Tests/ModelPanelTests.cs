@@ -134,6 +134,15 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void ScaledTrackBarFallsBackToItsMinimum()
+        {
+            var trackBar = new CustomTrackBar { Multiplier = 5, Minimum = 1, Maximum = 20 };
+            Assert.Equal(1, trackBar.Minimum);
+            ControlManager.SetValue(trackBar, 500);
+            Assert.Equal(1, trackBar.Value);
+        }
+
+        [Fact]
         public void SevenWithoutEnmvDisplayEditsLandInTheBinaryData()
         {
             var version = IndicatorVersion.GetVersion(3796046103u, 256);
@@ -168,6 +177,9 @@ namespace ElleTra.Tests
                 Assert.Equal(2, read.OperationMode);
                 Assert.Equal(new byte[] { 44, 1 }, read.Trans[1].MaxLevel);
                 Assert.Equal((byte)ENMVUnitsType.I, read.UnitsEnmvAnalog[1].Type);
+
+                enmv["colAddLevel", 1].Value = DBNull.Value;
+                Assert.Equal(new byte[] { 0, 0 }, Read(configuration).Trans[1].AddLevel);
             }
         }
     }

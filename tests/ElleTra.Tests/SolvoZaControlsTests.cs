@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using ElleTra;
 using IED;
@@ -36,6 +37,37 @@ namespace ElleTra.Tests
                 Assert.Equal(count + 1, configuration.EnipDescriptions.Count);
                 Assert.Equal(0, configuration.EnipDescriptions[count].EnipAddress);
             }
+        }
+
+        [Fact]
+        public void EnipDescriptionListFollowsVersionChanges()
+        {
+            var configuration = IndicatorConfiguration.GetConfiguration(IndicatorModel.Full2);
+            var panel = new EnipDescriptionsPanel();
+            var mimicPanel = new EnipDescriptionsPanel();
+            using (new Ui(panel))
+            {
+                panel.Descriptions = configuration.EnipDescriptions;
+                panel.IndicatorVersionNumber = 1;
+                Assert.Equal(configuration.EnipDescriptions.Count, Ui.Field<DataGridView>(panel, "dgvDescriptions").RowCount);
+                mimicPanel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.Mimic));
+                Assert.Equal(19, ((DataGridViewTextBoxColumn)Ui.Field<DataGridView>(mimicPanel, "dgvDescriptions").Columns[4]).MaxInputLength);
+            }
+        }
+
+        [Fact]
+        public void PagesClearedOrReplacedLeaveThePageControl()
+        {
+            var control = new PageControl();
+            Page first = new Page(), second = new Page(), third = new Page();
+            control.Pages.Add(first);
+            control.Pages.Add(second);
+            control.Pages[0] = third;
+            Assert.Equal(new Control[] { second, third }, control.Controls.Cast<Control>());
+            Assert.Same(second, control.SelectedPage);
+            control.Pages.Clear();
+            Assert.Empty(control.Controls);
+            Assert.Null(control.SelectedPage);
         }
 
         [Fact]

@@ -37,6 +37,24 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void FilesNamedOutsideTheUpdateAreRefused()
+        {
+            string service = NewFolder();
+            Directory.CreateDirectory(Path.Combine(service, "elletra", "files"));
+            File.WriteAllText(Path.Combine(service, "elletra", "version.txt"), "99.0");
+            File.WriteAllText(Path.Combine(service, "elletra", "files.txt"), "../outside.txt\nmissing.txt\n");
+            File.WriteAllText(Path.Combine(service, "elletra", "outside.txt"), "x");
+            string folder = Path.Combine(Path.GetTempPath(), "elletra-update-99.0");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+
+            Assert.ThrowsAny<Exception>(() => Updater.Start(new Uri(service).AbsoluteUri, "elletra", new Version(1, 0)));
+            Assert.False(File.Exists(Path.Combine(folder, "outside.txt")));
+            Directory.Delete(folder, true);
+            Directory.Delete(service, true);
+        }
+
+        [Fact]
         public void UpdateApplicationAppliesTheUpdateRestartsTheProgramAndRemovesItsFolder()
         {
             string target = NewFolder(), source = NewFolder(), updater = NewFolder();
