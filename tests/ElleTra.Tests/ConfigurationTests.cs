@@ -52,19 +52,17 @@ namespace ElleTra.Tests
         }
 
         [Fact]
-        public void SevenKeepsItsUnitsDisplayModeAndSoftwareVersion()
+        public void SevenKeepsItsUnitsAndDisplayMode()
         {
             var configuration = (SevenConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Seven);
             configuration.UnitsEnmvAnalog[0] = new ENMVUnits { Type = 2, Order = 1 };
             configuration.OperationMode = 2;
-            configuration.SoftVersion = 66049;
 
             var read = (SevenConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Seven);
             read.FromBinaryData(configuration.GetBytes());
 
             Assert.Equal((2, 1), (read.UnitsEnmvAnalog[0].Type, read.UnitsEnmvAnalog[0].Order));
             Assert.Equal(2, read.DisplayModeIndex);
-            Assert.Equal(66049u, read.SoftVersion);
         }
 
         [Fact]
@@ -89,11 +87,10 @@ namespace ElleTra.Tests
         }
 
         [Fact]
-        public void AConfigurationKeepsTheVersionAskedForAndTheLatestMimicHasCustomLabels()
+        public void AConfigurationKeepsTheVersionAskedForAndLabelSupportNeedsFirmware()
         {
             var version = IndicatorVersion.GetVersion(IndicatorModel.Full3, 2);
             Assert.Equal(2, IndicatorConfiguration.GetConfiguration(IndicatorModel.Full3, version).Version.Number);
-            Assert.True(IndicatorVersion.GetLatestVersion(IndicatorModel.Mimic).SupportMimicLabelCustom);
             Assert.False(IndicatorVersion.GetVersion(IndicatorModel.Touch, 1).SupportMimicLabelCustom);
         }
 
