@@ -141,10 +141,7 @@ namespace ElleTra
         void RemoveSelectedElements()
         {
             foreach (MovablePictureBox pictureBox in diagram.SelectedItems.ToArray())
-            {
-                diagram.Controls.Remove(pictureBox);
                 pictureBox.Dispose();
-            }
         }
 
         // disposing a picture box also takes it off the diagram

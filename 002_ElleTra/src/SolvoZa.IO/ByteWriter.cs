@@ -24,7 +24,6 @@ namespace SolvoZa.IO
         public byte[] GetBuffer()
         {
             var buffer = ((MemoryStream)BaseStream).ToArray();
-            Array.Resize(ref buffer, (int)BaseStream.Length);
 
             return buffer;
         }

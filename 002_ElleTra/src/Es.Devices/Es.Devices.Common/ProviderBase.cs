@@ -74,7 +74,6 @@ namespace Es.Devices.Common
 		public virtual void Dispose()
 		{
 			Close();
-			IsOpen = false;
 		}
 
 		/// <exception cref="ArgumentNullException"></exception>

@@ -185,10 +185,9 @@ namespace ElleTra
             }
             if (direction != Direction.None)
             {
-                bool moving = SelectedItems.Count > 0 && SelectedItems.All(x => x.CanMove(direction));
-                MoveSelectedItemsByPixel(direction);
+                bool moved = MoveSelectedItemsByPixel(direction);
                 e.IsInputKey = true;
-                if (moving)
+                if (moved)
                     OnItemsMoved();
             }
         }
@@ -303,7 +302,8 @@ namespace ElleTra
             }
         }
 
-        private void MoveSelectedItemsByPixel(Direction direction)
+        /// <returns>true if any item moved</returns>
+        private bool MoveSelectedItemsByPixel(Direction direction)
         {
             if (direction != Direction.None)
             {
@@ -313,8 +313,10 @@ namespace ElleTra
                     {
                         item.MoveByPixel(direction);
                     }
+                    return SelectedItems.Count > 0;
                 }
             }
+            return false;
         }
 
         private Rectangle MakeRectangle(Point start, Point end)
