@@ -32,14 +32,12 @@ namespace UpdateApplication
 
         static void SelfAnnihilate()
         {
-            var selfremoveProcess = new Process { StartInfo = new ProcessStartInfo
+            Process.Start(new ProcessStartInfo
             {
                 FileName = "cmd",
                 Arguments = @"/c timeout 10 & rd /s /q """ + Location + @"""",
                 WindowStyle = ProcessWindowStyle.Hidden
-            }};
-
-            selfremoveProcess.Start();
+            });
         }
 
         static string Location => AppDomain.CurrentDomain.BaseDirectory;
