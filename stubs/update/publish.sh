@@ -8,7 +8,7 @@ root=$(cd "$(dirname "$0")/../.." && pwd)
 service=$(mkdir -p "$1" && cd "$1" && pwd)
 version=$2
 build=$(mktemp -d)
-dotnet build "$root/002_ElleTra/ElleTra.csproj" -p:Version="$version" -o "$build" > /dev/null
+dotnet build "$root/ElleTra/ElleTra.csproj" -p:Version="$version" -o "$build" > /dev/null
 rm "$build/ElleTra.exe.config"
 dest="$service/elletra"
 rm -rf "$dest"
