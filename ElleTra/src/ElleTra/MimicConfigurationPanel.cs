@@ -207,11 +207,11 @@ namespace ElleTra
                 MimicComboboxlabel_5.Items.Add((MeasurementsLabelOnMimicDisplayItems) Enum.GetValues(typeof (MeasurementsLabelOnMimicDisplayItems)).GetValue(i));
             }
 
-            MimicComboboxlabel_1.SelectedIndex = _cfg.labelOnMimicDisplays[0].IsEmpty ? 0x07 : _cfg.labelOnMimicDisplays[0].MeasID;
-            MimicComboboxlabel_2.SelectedIndex = _cfg.labelOnMimicDisplays[1].IsEmpty ? 0x0B : _cfg.labelOnMimicDisplays[1].MeasID;
-            MimicComboboxlabel_3.SelectedIndex = _cfg.labelOnMimicDisplays[2].IsEmpty ? 5 : _cfg.labelOnMimicDisplays[2].MeasID;
-            MimicComboboxlabel_4.SelectedIndex = _cfg.labelOnMimicDisplays[3].IsEmpty ? 0 : _cfg.labelOnMimicDisplays[3].MeasID;
-            MimicComboboxlabel_5.SelectedIndex = _cfg.labelOnMimicDisplays[5].IsEmpty ? 0 : _cfg.labelOnMimicDisplays[5].MeasID;
+            MimicComboboxlabel_1.SelectedIndex = _cfg.LabelOnMimicDisplays[0].IsEmpty ? 0x07 : _cfg.LabelOnMimicDisplays[0].MeasID;
+            MimicComboboxlabel_2.SelectedIndex = _cfg.LabelOnMimicDisplays[1].IsEmpty ? 0x0B : _cfg.LabelOnMimicDisplays[1].MeasID;
+            MimicComboboxlabel_3.SelectedIndex = _cfg.LabelOnMimicDisplays[2].IsEmpty ? 5 : _cfg.LabelOnMimicDisplays[2].MeasID;
+            MimicComboboxlabel_4.SelectedIndex = _cfg.LabelOnMimicDisplays[3].IsEmpty ? 0 : _cfg.LabelOnMimicDisplays[3].MeasID;
+            MimicComboboxlabel_5.SelectedIndex = _cfg.LabelOnMimicDisplays[5].IsEmpty ? 0 : _cfg.LabelOnMimicDisplays[5].MeasID;
             MimicComboBoxIsEnabled();
             _updating = false;
         }
@@ -483,11 +483,11 @@ namespace ElleTra
         /// </summary>
         private void MimicComboBoxIsEnabled()
         {
-            LabelEnabled_1.Checked = !_cfg.labelOnMimicDisplays[0].IsEmpty;
-            LabelEnabled_2.Checked = !_cfg.labelOnMimicDisplays[1].IsEmpty;
-            LabelEnabled_3.Checked = !_cfg.labelOnMimicDisplays[2].IsEmpty;
-            LabelEnabled_4.Checked = !_cfg.labelOnMimicDisplays[3].IsEmpty;
-            LabelEnabled_5.Checked = !_cfg.labelOnMimicDisplays[5].IsEmpty;
+            LabelEnabled_1.Checked = !_cfg.LabelOnMimicDisplays[0].IsEmpty;
+            LabelEnabled_2.Checked = !_cfg.LabelOnMimicDisplays[1].IsEmpty;
+            LabelEnabled_3.Checked = !_cfg.LabelOnMimicDisplays[2].IsEmpty;
+            LabelEnabled_4.Checked = !_cfg.LabelOnMimicDisplays[3].IsEmpty;
+            LabelEnabled_5.Checked = !_cfg.LabelOnMimicDisplays[5].IsEmpty;
 
             MimicComboboxlabel_1.Enabled = LabelEnabled_1.Checked;
             MimicComboboxlabel_2.Enabled = LabelEnabled_2.Checked;
@@ -501,11 +501,11 @@ namespace ElleTra
         /// </summary>
         private void UpdateMimiclabel()
         {
-            _cfg.labelOnMimicDisplays[0].MeasID = LabelEnabled_1.Checked?(byte)MimicComboboxlabel_1.SelectedIndex:(byte)0xFF;
-            _cfg.labelOnMimicDisplays[1].MeasID = LabelEnabled_2.Checked ? (byte)MimicComboboxlabel_2.SelectedIndex : (byte)0xFF;
-            _cfg.labelOnMimicDisplays[2].MeasID = LabelEnabled_3.Checked ? (byte)MimicComboboxlabel_3.SelectedIndex : (byte)0xFF;
-            _cfg.labelOnMimicDisplays[3].MeasID = LabelEnabled_4.Checked ? (byte)MimicComboboxlabel_4.SelectedIndex : (byte)0xFF;
-            _cfg.labelOnMimicDisplays[5].MeasID = LabelEnabled_5.Checked ? (byte)MimicComboboxlabel_5.SelectedIndex : (byte)0xFF;
+            _cfg.LabelOnMimicDisplays[0].MeasID = LabelEnabled_1.Checked?(byte)MimicComboboxlabel_1.SelectedIndex:(byte)MeasurementsLabelOnMimicDisplayItems.Empty;
+            _cfg.LabelOnMimicDisplays[1].MeasID = LabelEnabled_2.Checked ? (byte)MimicComboboxlabel_2.SelectedIndex : (byte)MeasurementsLabelOnMimicDisplayItems.Empty;
+            _cfg.LabelOnMimicDisplays[2].MeasID = LabelEnabled_3.Checked ? (byte)MimicComboboxlabel_3.SelectedIndex : (byte)MeasurementsLabelOnMimicDisplayItems.Empty;
+            _cfg.LabelOnMimicDisplays[3].MeasID = LabelEnabled_4.Checked ? (byte)MimicComboboxlabel_4.SelectedIndex : (byte)MeasurementsLabelOnMimicDisplayItems.Empty;
+            _cfg.LabelOnMimicDisplays[5].MeasID = LabelEnabled_5.Checked ? (byte)MimicComboboxlabel_5.SelectedIndex : (byte)MeasurementsLabelOnMimicDisplayItems.Empty;
         }
 
         /// <summary>

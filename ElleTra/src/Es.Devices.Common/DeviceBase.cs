@@ -175,7 +175,7 @@ namespace Es.Devices.Common
         protected void Wait(Int32 millisecondsTimeout)
 		{
 			if (SkipTimeouts == false)
-				System.Threading.Thread.Sleep((int)millisecondsTimeout);
+				System.Threading.Thread.Sleep(millisecondsTimeout);
 		}
 	}
 }

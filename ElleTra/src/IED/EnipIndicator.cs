@@ -74,7 +74,7 @@ namespace IED
         protected override void ReadIdentifier()
         {
             System.Threading.Thread.Sleep(750);
-            Write(new FT3Request(0, (byte)89).GetBytes());
+            Write(new FT3Request(0, 89).GetBytes());
             System.Threading.Thread.Sleep(100);
             CloseProvider();
             OpenProvider();
@@ -192,21 +192,21 @@ namespace IED
             WriteSingleRegister(MasterSlaveRegister, Configuration.SlaveValue);
             
             ushort address = 0x0;
-            ushort dataLength = 0x3000;
-            ushort datarecieve = 0;
+            ushort dataLength = Modbus.MNEMO_LEN;
+            ushort chunkLength = 0;
             try
             {
                 byte[] bytes = new byte[dataLength];
                 while (address < dataLength)
                 {
-                    byte[] answerBytes = SendRequestAndReadReplyTouch(new ModbusReadMimicTouchDataRequest(ReadMimicTouchElementCommand, ref address, ref dataLength, ref datarecieve));
-                    if (answerBytes.Length < (0xF6))
+                    byte[] answerBytes = SendRequestAndReadReplyTouch(new ModbusReadMimicTouchDataRequest(ReadMimicTouchElementCommand, ref address, ref dataLength, ref chunkLength));
+                    if (answerBytes.Length < Modbus.MAX_BYTES_MODBUS)
                     {
                         Array.Copy(answerBytes, 0x00, bytes, address - answerBytes.Length, answerBytes.Length);
                     }
                     else
                     {
-                        Array.Copy(answerBytes, 0x00, bytes, address - 0xF6, answerBytes.Length);
+                        Array.Copy(answerBytes, 0x00, bytes, address - Modbus.MAX_BYTES_MODBUS, answerBytes.Length);
                     }
                     StatusProgress.Value = address * 100 / dataLength;
                 }
@@ -328,14 +328,14 @@ namespace IED
 
         private void WriteMimicTouchData(byte command, byte[] bytes)
         {
-            ushort datarecieve = 0x0;
+            ushort address = 0x0;
             try
             {
-                SendRequestAndReadReplyTouch(new ModbusWriteMimicTouchDataRequest(WriteMimicTouchElementCommand, bytes, ref datarecieve));
-                while (datarecieve < bytes.Length)
+                SendRequestAndReadReplyTouch(new ModbusWriteMimicTouchDataRequest(WriteMimicTouchElementCommand, bytes, ref address));
+                while (address < bytes.Length)
                 {
-                    SendRequestAndReadReplyTouch(new ModbusWriteMimicTouchDataRequest(WriteMimicTouchElementCommand, bytes, ref datarecieve));
-                    StatusProgress.Value = datarecieve * 100 / (bytes.Length);
+                    SendRequestAndReadReplyTouch(new ModbusWriteMimicTouchDataRequest(WriteMimicTouchElementCommand, bytes, ref address));
+                    StatusProgress.Value = address * 100 / bytes.Length;
                 }
             }
             catch (TimeoutException)

@@ -208,10 +208,7 @@ namespace IED
         {
             byte[] bytes = new byte[4];
 
-            int offset = 0;
-
             BitConverter.GetBytes(Current.Value).CopyTo(bytes, 0);
-            offset += 2;
             BitConverter.GetBytes(Voltage.Value).CopyTo(bytes, 2);
 
             return bytes;

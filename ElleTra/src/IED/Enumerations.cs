@@ -1,6 +1,6 @@
 using System;
 
- namespace IED
+namespace IED
 {
     public enum IndicatorProtocolType
     {

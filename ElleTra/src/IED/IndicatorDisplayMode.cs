@@ -10,38 +10,38 @@ namespace IED
 
         static IndicatorDisplayMode()
         {
-            var amp = new IndicatorDisplayMode(0, Localization.DisplayModeKilowattHours);
-            var revamp = new IndicatorDisplayMode(1, Localization.DisplayModeKilowattHoursReturned);
-            var areamp = new IndicatorDisplayMode(2, Localization.DisplayModeKilovarHours);
-            var rareamp = new IndicatorDisplayMode(3, Localization.DisplayModeKilovarHoursReturned);
-            var flow = new IndicatorDisplayMode(4, Localization.DisplayModeHertz);
+            var kilowattHours = new IndicatorDisplayMode(0, Localization.DisplayModeKilowattHours);
+            var kilowattHoursReturned = new IndicatorDisplayMode(1, Localization.DisplayModeKilowattHoursReturned);
+            var kilovarHours = new IndicatorDisplayMode(2, Localization.DisplayModeKilovarHours);
+            var kilovarHoursReturned = new IndicatorDisplayMode(3, Localization.DisplayModeKilovarHoursReturned);
+            var frequency = new IndicatorDisplayMode(4, Localization.DisplayModeHertz);
             var cosf = new IndicatorDisplayMode(5, "cosφ");
-            var input1 = new IndicatorDisplayMode(6, "DI");
+            var discreteInput = new IndicatorDisplayMode(6, "DI");
             var voltageTotal = new IndicatorDisplayMode(7, Localization.DisplayModeAverageVoltage);
-            var voltageLivTotal = new IndicatorDisplayMode(7, Localization.DisplayModeAverageLinearVoltage);
+            var lineVoltageTotal = new IndicatorDisplayMode(7, Localization.DisplayModeAverageLinearVoltage);
             var currentTotal = new IndicatorDisplayMode(7, Localization.DisplayModeAverageCurrent);
             var pTotal = new IndicatorDisplayMode(8, Localization.DisplayModeActivePower);
             var qTotal = new IndicatorDisplayMode(8, Localization.DisplayModeReactivePower);
             var sTotal = new IndicatorDisplayMode(8, Localization.DisplayModeApparentPower);
 
-            var inFlow = new IndicatorDisplayMode(4, "DI");
-            var extFlow = new IndicatorDisplayMode(7, Localization.DisplayModeHertz);
+            var inDiscreteInput = new IndicatorDisplayMode(4, "DI");
+            var extFrequency = new IndicatorDisplayMode(7, Localization.DisplayModeHertz);
             var inVoltageTotal = new IndicatorDisplayMode(5, Localization.DisplayModeAverageVoltage);
-            var inVoltageLivTotal = new IndicatorDisplayMode(5, Localization.DisplayModeAverageLinearVoltage);
+            var inLineVoltageTotal = new IndicatorDisplayMode(5, Localization.DisplayModeAverageLinearVoltage);
             var inCurrentTotal = new IndicatorDisplayMode(5, Localization.DisplayModeAverageCurrent);
             var inPTotal = new IndicatorDisplayMode(6, Localization.DisplayModeActivePower);
             var inQTotal = new IndicatorDisplayMode(6, Localization.DisplayModeReactivePower);
             var inSTotal = new IndicatorDisplayMode(6, Localization.DisplayModeApparentPower);
 
             OldModes = Array.AsReadOnly(new[] {
-                new IndicatorDisplayMode(0, "P, Q, I", new[] {amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(1, "Ua, Ub, Uc", new[] {voltageTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(2, "Uab, Ubc, Uca", new[] {voltageLivTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(3, "Ia, Ib, Ic", new[] {currentTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(4, "Pa, Pb, Pc", new[] {pTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(5, "Qa, Qb, Qc", new[] {qTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(6, "Sa, Sb, Sc", new[] {sTotal, amp, areamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(7, "cosφa, cosφb, cosφc", new[] {cosf, input1, amp, areamp, flow}),
+                new IndicatorDisplayMode(0, "P, Q, I", new[] {kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(1, "Ua, Ub, Uc", new[] {voltageTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(2, "Uab, Ubc, Uca", new[] {lineVoltageTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(3, "Ia, Ib, Ic", new[] {currentTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(4, "Pa, Pb, Pc", new[] {pTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(5, "Qa, Qb, Qc", new[] {qTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(6, "Sa, Sb, Sc", new[] {sTotal, kilowattHours, kilovarHours, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(7, "cosφa, cosφb, cosφc", new[] {cosf, discreteInput, kilowattHours, kilovarHours, frequency}),
             });
 
             BasePQIModes = Array.AsReadOnly(new[] {
@@ -54,14 +54,14 @@ namespace IED
             });
 
             FullModes = Array.AsReadOnly(new[] {
-                new IndicatorDisplayMode(0, "P, Q, I", new[] {amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(1, "Ua, Ub, Uc", new[] {voltageTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(2, "Uab, Ubc, Uca", new[] {voltageLivTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(3, "Ia, Ib, Ic", new[] {currentTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(4, "Pa, Pb, Pc", new[] {pTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(5, "Qa, Qb, Qc", new[] {qTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(6, "Sa, Sb, Sc", new[] {sTotal, amp, revamp, areamp, rareamp, flow, cosf, input1}),
-                new IndicatorDisplayMode(7, "cosφa, cosφb, cosφc", new[] {cosf, input1, amp, areamp, flow}),
+                new IndicatorDisplayMode(0, "P, Q, I", new[] {kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(1, "Ua, Ub, Uc", new[] {voltageTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(2, "Uab, Ubc, Uca", new[] {lineVoltageTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(3, "Ia, Ib, Ic", new[] {currentTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(4, "Pa, Pb, Pc", new[] {pTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(5, "Qa, Qb, Qc", new[] {qTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(6, "Sa, Sb, Sc", new[] {sTotal, kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, frequency, cosf, discreteInput}),
+                new IndicatorDisplayMode(7, "cosφa, cosφb, cosφc", new[] {cosf, discreteInput, kilowattHours, kilovarHours, frequency}),
             });
 
             BasePQI2Modes = Array.AsReadOnly(new[] {
@@ -114,33 +114,33 @@ namespace IED
             });
 
             Full3Modes = Array.AsReadOnly(new[] {
-                new IndicatorDisplayMode(0, "Ua, Ub, Uc",  new[] { amp, revamp, areamp, rareamp, inFlow, inVoltageTotal}),
-                new IndicatorDisplayMode(1, "Uab, Ubc, Uca",  new[] { amp, revamp, areamp, rareamp, inFlow, inVoltageLivTotal}),
-                new IndicatorDisplayMode(2, "Ia, Ib, Ic",  new[] { amp, revamp, areamp, rareamp, inFlow, inCurrentTotal}),
-                new IndicatorDisplayMode(3, "Pa, Pb, Pc",  new[] { amp, revamp, areamp, rareamp, inFlow, inPTotal}),
-                new IndicatorDisplayMode(4, "Qa, Qb, Qc",  new[] { amp, revamp, areamp, rareamp, inFlow, inQTotal}),
-                new IndicatorDisplayMode(5, "Sa, Sb, Sc",  new[] { amp, revamp, areamp, rareamp, inFlow, inSTotal}),
-                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc",  new[] { amp, revamp, areamp, rareamp, inFlow, cosf}),
-                new IndicatorDisplayMode(7, "P, Q, I",  new[] { amp, revamp, areamp, rareamp, inFlow}),
-                new IndicatorDisplayMode(8, "P, Q, U",  new[] { amp, revamp, areamp, rareamp, inFlow}),
-                new IndicatorDisplayMode(9, "P, Q, " + Localization.DisplayModeLinearVoltage,  new[] { amp, revamp, areamp, rareamp, inFlow}),
-                new IndicatorDisplayMode(10, "P, Q, S",  new[] { amp, revamp, areamp, rareamp, inFlow}),
-                new IndicatorDisplayMode(11, "f, cosφ, " + Localization.DisplayModeLinearVoltage,  new[] { amp, revamp, areamp, rareamp, inFlow}),
+                new IndicatorDisplayMode(0, "Ua, Ub, Uc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inVoltageTotal}),
+                new IndicatorDisplayMode(1, "Uab, Ubc, Uca",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inLineVoltageTotal}),
+                new IndicatorDisplayMode(2, "Ia, Ib, Ic",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inCurrentTotal}),
+                new IndicatorDisplayMode(3, "Pa, Pb, Pc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inPTotal}),
+                new IndicatorDisplayMode(4, "Qa, Qb, Qc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inQTotal}),
+                new IndicatorDisplayMode(5, "Sa, Sb, Sc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inSTotal}),
+                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, cosf}),
+                new IndicatorDisplayMode(7, "P, Q, I",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput}),
+                new IndicatorDisplayMode(8, "P, Q, U",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput}),
+                new IndicatorDisplayMode(9, "P, Q, " + Localization.DisplayModeLinearVoltage,  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput}),
+                new IndicatorDisplayMode(10, "P, Q, S",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput}),
+                new IndicatorDisplayMode(11, "f, cosφ, " + Localization.DisplayModeLinearVoltage,  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput}),
             });
 
             Full3ModesExt = Array.AsReadOnly(new[] {
-                new IndicatorDisplayMode(0, "Ua, Ub, Uc",  new[] { amp, revamp, areamp, rareamp, inFlow, inVoltageTotal, extFlow}),
-                new IndicatorDisplayMode(1, "Uab, Ubc, Uca",  new[] { amp, revamp, areamp, rareamp, inFlow, inVoltageLivTotal, extFlow}),
-                new IndicatorDisplayMode(2, "Ia, Ib, Ic",  new[] { amp, revamp, areamp, rareamp, inFlow, inCurrentTotal, extFlow}),
-                new IndicatorDisplayMode(3, "Pa, Pb, Pc",  new[] { amp, revamp, areamp, rareamp, inFlow, inPTotal, extFlow}),
-                new IndicatorDisplayMode(4, "Qa, Qb, Qc",  new[] { amp, revamp, areamp, rareamp, inFlow, inQTotal, extFlow}),
-                new IndicatorDisplayMode(5, "Sa, Sb, Sc",  new[] { amp, revamp, areamp, rareamp, inFlow, inSTotal, extFlow}),
-                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc",  new[] { amp, revamp, areamp, rareamp, inFlow, cosf, extFlow}),
-                new IndicatorDisplayMode(7, "P, Q, I",  new[] { amp, revamp, areamp, rareamp, inFlow, extFlow}),
-                new IndicatorDisplayMode(8, "P, Q, U",  new[] { amp, revamp, areamp, rareamp, inFlow, extFlow}),
-                new IndicatorDisplayMode(9, "P, Q, " + Localization.DisplayModeLinearVoltage,  new[] { amp, revamp, areamp, rareamp, inFlow, extFlow}),
-                new IndicatorDisplayMode(10, "P, Q, S",  new[] { amp, revamp, areamp, rareamp, inFlow, extFlow}),
-                new IndicatorDisplayMode(11, "f, cosφ, " + Localization.DisplayModeLinearVoltage,  new[] { amp, revamp, areamp, rareamp, inFlow, extFlow}),
+                new IndicatorDisplayMode(0, "Ua, Ub, Uc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inVoltageTotal, extFrequency}),
+                new IndicatorDisplayMode(1, "Uab, Ubc, Uca",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inLineVoltageTotal, extFrequency}),
+                new IndicatorDisplayMode(2, "Ia, Ib, Ic",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inCurrentTotal, extFrequency}),
+                new IndicatorDisplayMode(3, "Pa, Pb, Pc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inPTotal, extFrequency}),
+                new IndicatorDisplayMode(4, "Qa, Qb, Qc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inQTotal, extFrequency}),
+                new IndicatorDisplayMode(5, "Sa, Sb, Sc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, inSTotal, extFrequency}),
+                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, cosf, extFrequency}),
+                new IndicatorDisplayMode(7, "P, Q, I",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, extFrequency}),
+                new IndicatorDisplayMode(8, "P, Q, U",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, extFrequency}),
+                new IndicatorDisplayMode(9, "P, Q, " + Localization.DisplayModeLinearVoltage,  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, extFrequency}),
+                new IndicatorDisplayMode(10, "P, Q, S",  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, extFrequency}),
+                new IndicatorDisplayMode(11, "f, cosφ, " + Localization.DisplayModeLinearVoltage,  new[] { kilowattHours, kilowattHoursReturned, kilovarHours, kilovarHoursReturned, inDiscreteInput, extFrequency}),
             });
 
             MimicModes = Array.AsReadOnly(new[] {

@@ -197,16 +197,16 @@ namespace IED
         {
             string result = Localization.TELRETOR; 
             int modelValue = (int)model;
-            int divider = 0;
-            int[] array = new int[(int)(Math.Log(modelValue) / Math.Log(10)) + 1];
+            int index = 0;
+            int[] digits = new int[(int)(Math.Log(modelValue) / Math.Log(10)) + 1];
             while (modelValue > 0)
             {
-                array[divider++] = modelValue % 10;
+                digits[index++] = modelValue % 10;
                 modelValue /= 10;
             }
-            if (array.Length > 1)
+            if (digits.Length > 1)
             {
-                result += $"-{array[1]}-X-{array[0]}";
+                result += $"-{digits[1]}-X-{digits[0]}";
             }
             else
             {

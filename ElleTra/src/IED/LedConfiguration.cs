@@ -31,13 +31,13 @@ namespace IED
             ProtocolType = IndicatorProtocolType.Modbus;
             Settings = Array.AsReadOnly(new LedSetting[]
             {
-                new LedSetting(ElleTra.Properties.Localization.LedSettingVoltage, (ushort)7),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingVoltageLine, (ushort)6),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingCurrent, (ushort)5),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingActivePower, (ushort)4),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingReactivePower, (ushort)3),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingApparentPower, (ushort)2),
-                new LedSetting(ElleTra.Properties.Localization.LedSettingFrequency, (ushort)1)
+                new LedSetting(ElleTra.Properties.Localization.LedSettingVoltage, 7),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingVoltageLine, 6),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingCurrent, 5),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingActivePower, 4),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingReactivePower, 3),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingApparentPower, 2),
+                new LedSetting(ElleTra.Properties.Localization.LedSettingFrequency, 1)
             });
             // Описания присоединений по ЕНИП
             EnipDescriptions = new IndicatorEnipDescriptionCollection(32);
@@ -468,9 +468,9 @@ namespace IED
                 }
 
                 // Дополнительные флаги
-                int tmp = ModbusBitConverter.ToUInt16(data, n);
-                UseSleepMode = ((tmp & 0x0001) > 0);
-                UstavDisplayMode = (((tmp >> 1) & 0x0001) > 0);
+                int flags = ModbusBitConverter.ToUInt16(data, n);
+                UseSleepMode = ((flags & 0x0001) > 0);
+                UstavDisplayMode = (((flags >> 1) & 0x0001) > 0);
                 n += sizeof(short);
 
                 // Задержка спящего режима

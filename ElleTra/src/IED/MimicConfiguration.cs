@@ -8,7 +8,7 @@ namespace IED
     public class MimicConfiguration : IndicatorConfiguration
     {
 
-        #region IBinaryConfiguration Members
+        #region IndicatorConfiguration Members
 
         public override Byte[] GetBytes()
         {
@@ -17,7 +17,7 @@ namespace IED
             int offset = 0;
 
             // Install type
-            ModbusBitConverter.GetBytes(Convert.ToUInt16((this.IsMaster))).CopyTo(buffer, offset); // Is Master
+            ModbusBitConverter.GetBytes(Convert.ToUInt16(this.IsMaster)).CopyTo(buffer, offset); // Is Master
             offset += 2;
             ModbusBitConverter.GetBytes((UInt16)this.Address).CopyTo(buffer, offset); // Address
             offset += 2;
@@ -162,7 +162,7 @@ namespace IED
             {
                 for (int i = 0; i < 16; i++)
                 {
-                    buffer[offset++] = labelOnMimicDisplays[i].IsEmpty ? (byte)0xff : (byte)labelOnMimicDisplays[i].MeasID;
+                    buffer[offset++] = LabelOnMimicDisplays[i].IsEmpty ? (byte)MeasurementsLabelOnMimicDisplayItems.Empty : LabelOnMimicDisplays[i].MeasID;
                 }
 
             }
@@ -175,7 +175,7 @@ namespace IED
         {
             int dataOffset = 0;
 
-            UInt16 v = 0;
+            UInt16 displayModeValue = 0;
             this.IsMaster = ModbusBitConverter.ToUInt16(data, dataOffset) > 0;
             dataOffset += 2;
             this.Address = (Byte)ModbusBitConverter.ToUInt16(data, dataOffset);
@@ -184,7 +184,7 @@ namespace IED
             dataOffset += 2;
             this.ProtocolType = (IndicatorProtocolType)ModbusBitConverter.ToUInt16(data, dataOffset);
             dataOffset += 2;
-            v = ModbusBitConverter.ToUInt16(data, dataOffset); // display mode
+            displayModeValue = ModbusBitConverter.ToUInt16(data, dataOffset);
             dataOffset += 2;
             this.EnipTypeIndex = ModbusBitConverter.ToUInt16(data, dataOffset);
             dataOffset += 2;
@@ -292,11 +292,11 @@ namespace IED
 
             if (Version.SupportMimicLabelCustom)
             {
-                byte[] tmp = new byte[16];
-                Array.Copy(data, dataOffset, tmp, 0, 16);
-                for (int i = 0; i < tmp.Length; i++)
+                byte[] measIds = new byte[16];
+                Array.Copy(data, dataOffset, measIds, 0, 16);
+                for (int i = 0; i < measIds.Length; i++)
                 {
-                    labelOnMimicDisplays[i].MeasID = tmp[i];
+                    LabelOnMimicDisplays[i].MeasID = measIds[i];
                 }
                 dataOffset += 17;
             }
@@ -322,7 +322,7 @@ namespace IED
             for (int i = 0; i < Version.DisplayModes.Count; i++)
             {
                 IndicatorDisplayMode displayMode = Version.DisplayModes[i];
-                if (v == displayMode.Value)
+                if (displayModeValue == displayMode.Value)
                 {
                     this.DisplayModeIndex = i;
                     break;
@@ -367,7 +367,7 @@ namespace IED
         {
             this.DisplayItems = new RestrictedList<IndicatorDisplayItem>(4);
             this.EnipDescriptions = new IndicatorEnipDescriptionCollection(32);
-            this.labelOnMimicDisplays = new RestrictedList<MeasurementsLabelOnMimicDisplay>(16);
+            this.LabelOnMimicDisplays = new RestrictedList<MeasurementsLabelOnMimicDisplay>(16);
 
             this.Address = 1;
             this.BaudRate = 19200;
@@ -394,22 +394,22 @@ namespace IED
             });
 
 
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(11));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(7));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(15));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(255));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0x13));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
-            labelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay(0xff));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.I));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.UL));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.P));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Q));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
+            LabelOnMimicDisplays.Add(new MeasurementsLabelOnMimicDisplay((byte)MeasurementsLabelOnMimicDisplayItems.Empty));
 
         }
 
@@ -437,7 +437,7 @@ namespace IED
         public UInt16 MaximumReactivePower { get; set; }
         public UInt16 MaximumApparentPower { get; set; }
         public SolvoZa.RestrictedList<IndicatorDisplayItem> DisplayItems { get; private set; }
-        public SolvoZa.RestrictedList<MeasurementsLabelOnMimicDisplay> labelOnMimicDisplays { get; private set; }
+        public SolvoZa.RestrictedList<MeasurementsLabelOnMimicDisplay> LabelOnMimicDisplays { get; private set; }
 
     }
 
@@ -451,16 +451,16 @@ namespace IED
         {
             get
             {
-                if (MeasID != 255)
+                if (MeasID != (byte)MeasurementsLabelOnMimicDisplayItems.Empty)
                     return false;
 
                 return true;
             }
         }
 
-        public MeasurementsLabelOnMimicDisplay(byte MeasID)
+        public MeasurementsLabelOnMimicDisplay(byte measId)
         {
-            this.MeasID = MeasID;
+            MeasID = measId;
         }
 
         public override string ToString()

@@ -8,23 +8,23 @@ namespace IED
     {
         public const byte MAX_REG_MODBUS = 0x7B; // Максимум 123 регистра в ответе Modbus
         //  Запрос Service
-        public ModbusReadMimicTouchDataRequest(byte command, ref UInt16 startAddress, ref UInt16 MNEMO_LEN, ref UInt16 len_reg)
+        public ModbusReadMimicTouchDataRequest(byte command, ref UInt16 startAddress, ref UInt16 length, ref UInt16 chunkLength)
             : base(8, 0, command)
         {
             Packet[2] = (byte)((startAddress >> 1) >> 8 & 0xFF);
             Packet[3] = (byte)((startAddress >> 1) & 0xFF);
-            Packet[5] = 0x7B;
-            if (MNEMO_LEN - startAddress >= 246)
+            Packet[5] = MAX_REG_MODBUS;
+            if (length - startAddress >= Modbus.MAX_BYTES_MODBUS)
             {
-                startAddress += 246;
-                len_reg = 246;
+                startAddress += Modbus.MAX_BYTES_MODBUS;
+                chunkLength = Modbus.MAX_BYTES_MODBUS;
             }
             else
             {
-                Packet[4] = (byte)(((MNEMO_LEN - startAddress) >> 1) >> 8 & 0xFF);
-                Packet[5] = (byte)(((MNEMO_LEN - startAddress) >> 1) & 0xFF);
-                len_reg = (ushort)(MNEMO_LEN - startAddress);
-                startAddress = MNEMO_LEN;
+                Packet[4] = (byte)(((length - startAddress) >> 1) >> 8 & 0xFF);
+                Packet[5] = (byte)(((length - startAddress) >> 1) & 0xFF);
+                chunkLength = (ushort)(length - startAddress);
+                startAddress = length;
             }
         }
 
@@ -32,7 +32,7 @@ namespace IED
         public ModbusReadMimicTouchDataRequest(byte command)
             : base(8, 0, command)
         {
-            Packet[5] = 0x7B;
+            Packet[5] = MAX_REG_MODBUS;
         }
     }
 }

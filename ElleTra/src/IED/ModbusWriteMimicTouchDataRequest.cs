@@ -8,16 +8,16 @@ namespace IED
     {
         public const byte MAX_REG_MODBUS = 0x7B; // Максимум 123 регистра в запросе Modbus
         public ModbusWriteMimicTouchDataRequest(byte command, byte[] data, ref UInt16 startAddress)
-            : base((data.Length - startAddress) >= 246 ? 0xFF : data.Length - startAddress + 9, 0, command)
+            : base((data.Length - startAddress) >= Modbus.MAX_BYTES_MODBUS ? 0xFF : data.Length - startAddress + 9, 0, command)
         {
             Packet[2] = (byte)((startAddress >> 1) >> 8 & 0xFF);
             Packet[3] = (byte)((startAddress >> 1) & 0xFF);
-            Packet[5] = 0x7B;
-            Packet[6] = 0xF6;
-            if (data.Length - startAddress >= 246)
+            Packet[5] = MAX_REG_MODBUS;
+            Packet[6] = Modbus.MAX_BYTES_MODBUS;
+            if (data.Length - startAddress >= Modbus.MAX_BYTES_MODBUS)
             {
-                Array.Copy(data, startAddress, Packet, 7, 246);
-                startAddress += 246;
+                Array.Copy(data, startAddress, Packet, 7, Modbus.MAX_BYTES_MODBUS);
+                startAddress += Modbus.MAX_BYTES_MODBUS;
             }
             else
             {

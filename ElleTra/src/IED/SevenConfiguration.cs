@@ -173,7 +173,7 @@ namespace IED
             get;
         }
 
-        public RestrictedList<MeasurementsLabelOnMimicDisplay> labelOnMimicDisplays
+        public RestrictedList<MeasurementsLabelOnMimicDisplay> LabelOnMimicDisplays
         {
             get;
         }
@@ -182,7 +182,7 @@ namespace IED
         {
             this.DisplayItems = new RestrictedList<IndicatorDisplayItem>(4);
             this.EnipDescriptions = new IndicatorEnipDescriptionCollection(32);
-            labelOnMimicDisplays = new RestrictedList<MeasurementsLabelOnMimicDisplay>(16);
+            LabelOnMimicDisplays = new RestrictedList<MeasurementsLabelOnMimicDisplay>(16);
             Trans = new ENMVTrans[8];
             UnitsEnmvAnalog = new ENMVUnits[8];
 
@@ -222,9 +222,9 @@ namespace IED
             offset += 2;
             ModbusBitConverter.GetBytes((ushort)this.Address).CopyTo(bytes, offset);
             offset += 2;
-            byte[] temp = BitConverter.GetBytes(this.SoftVersion);
-            Array.Reverse(temp);
-            ModbusBitConverter.GetBytes(BitConverter.ToUInt32(temp, 0), WordOrder.LowFirst).CopyTo(bytes, offset);
+            byte[] versionBytes = BitConverter.GetBytes(this.SoftVersion);
+            Array.Reverse(versionBytes);
+            ModbusBitConverter.GetBytes(BitConverter.ToUInt32(versionBytes, 0), WordOrder.LowFirst).CopyTo(bytes, offset);
             offset += 4;
             ModbusBitConverter.GetBytes(this.BaudRate).CopyTo(bytes, offset);
             offset += 2;
@@ -259,23 +259,23 @@ namespace IED
 
             for (int i = 0; i < this.EnipDescriptions.Size; i++)
             {
-                SevenEnipDescription ipd =
+                SevenEnipDescription description =
                     (i < this.EnipDescriptions.Count ?
                         this.EnipDescriptions[i] as SevenEnipDescription :
                         new SevenEnipDescription());
 
-                ModbusBitConverter.GetBytes((ushort)ipd.EnipAddress).CopyTo(bytes, offset);
+                ModbusBitConverter.GetBytes((ushort)description.EnipAddress).CopyTo(bytes, offset);
                 offset += 2;
-                ModbusBitConverter.GetBytes(ipd.VoltageCoefficient).CopyTo(bytes, offset);
+                ModbusBitConverter.GetBytes(description.VoltageCoefficient).CopyTo(bytes, offset);
                 offset += 2;
-                ModbusBitConverter.GetBytes(ipd.CurrentCoefficient).CopyTo(bytes, offset);
+                ModbusBitConverter.GetBytes(description.CurrentCoefficient).CopyTo(bytes, offset);
                 offset += 2;
 
-                if (!string.IsNullOrEmpty(ipd.Text))
+                if (!string.IsNullOrEmpty(description.Text))
                 {
                     byte[] text = new byte[20];
                     byte[] reversed = new byte[20];
-                    System.Text.Encoding.GetEncoding(1251).GetBytes(ipd.Text).CopyTo(text, 0);
+                    System.Text.Encoding.GetEncoding(1251).GetBytes(description.Text).CopyTo(text, 0);
 
                     for (int j = 0; j < text.Length - 1; j += 2)
                     {
@@ -328,9 +328,9 @@ namespace IED
             offset += 2;
             this.Address = (byte)ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
-            byte[] temp = BitConverter.GetBytes(ModbusBitConverter.ToUInt32(data, offset, WordOrder.LowFirst));
-            Array.Reverse(temp);
-            this.SoftVersion = BitConverter.ToUInt32(temp, 0);
+            byte[] versionBytes = BitConverter.GetBytes(ModbusBitConverter.ToUInt32(data, offset, WordOrder.LowFirst));
+            Array.Reverse(versionBytes);
+            this.SoftVersion = BitConverter.ToUInt32(versionBytes, 0);
             offset += 4;
             this.BaudRate = ModbusBitConverter.ToUInt16(data, offset);
             offset += 2;
@@ -368,12 +368,12 @@ namespace IED
 
             for (int i = 0; i < this.EnipDescriptions.Size; i++)
             {
-                SevenEnipDescription ipd = new SevenEnipDescription();
-                ipd.EnipAddress = (byte)ModbusBitConverter.ToUInt16(data, offset);
+                SevenEnipDescription description = new SevenEnipDescription();
+                description.EnipAddress = (byte)ModbusBitConverter.ToUInt16(data, offset);
                 offset += 2;
-                ipd.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, offset);
+                description.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, offset);
                 offset += 2;
-                ipd.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, offset);
+                description.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, offset);
                 offset += 2;
 
                 StringBuilder text = new StringBuilder();
@@ -388,10 +388,10 @@ namespace IED
                         text.Append(System.Text.Encoding.GetEncoding(1251).GetString(data, offset + j, 1));
                     }
                 }
-                ipd.Text = text.ToString();
+                description.Text = text.ToString();
                 offset += 20;
 
-                this.EnipDescriptions.Add(ipd);
+                this.EnipDescriptions.Add(description);
             }
 
             for (int i = 0; i < Trans.Length; i++)

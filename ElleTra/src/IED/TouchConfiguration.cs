@@ -256,7 +256,7 @@ namespace IED
             index++;
             ModbusBitConverter.GetBytes(RequestInterval).CopyTo(buffer, index);
             index += 2;
-            buffer[index] = (DiscreteInput4Duration);
+            buffer[index] = DiscreteInput4Duration;
             index++;
             buffer[index] = DiscreteInput5Duration;
             index++;
@@ -321,24 +321,24 @@ namespace IED
 
             for (var x = 0; x < EnipDescriptions.Size; ++x)
             {
-                TouchEnipDecription decDescription = null;
+                TouchEnipDecription description = null;
                 if (x < EnipDescriptions.Count)
                 {
-                    decDescription = EnipDescriptions[x] as TouchEnipDecription;
+                    description = EnipDescriptions[x] as TouchEnipDecription;
                 }
                 else
                 {
-                    decDescription = new TouchEnipDecription();
+                    description = new TouchEnipDecription();
                 }
-                ModbusBitConverter.GetBytes((ushort)decDescription.EnipAddress).CopyTo(buffer, index);
+                ModbusBitConverter.GetBytes((ushort)description.EnipAddress).CopyTo(buffer, index);
                 index += 2;
-                if (string.IsNullOrEmpty(decDescription.Text) == false)
+                if (string.IsNullOrEmpty(description.Text) == false)
                 {
                     var bytes = new byte[TouchEnipDecription.MaximumTextLength];
                     var result = new byte[TouchEnipDecription.MaximumTextLength];
                     var encoder = Encoding.GetEncoding(1251);
 
-                    encoder.GetBytes(decDescription.Text).CopyTo(bytes, 0);
+                    encoder.GetBytes(description.Text).CopyTo(bytes, 0);
                     for (var i = 0; i < bytes.Length - 1; i += 2)
                     {
                         result[i] = bytes[i + 1];
@@ -346,22 +346,22 @@ namespace IED
                     }
                     result.CopyTo(buffer, index);
                 }
-                index += 32;
+                index += TouchEnipDecription.MaximumTextLength;
             }
             for (var x = 0; x < EnipDescriptions.Size; ++x)
             {
-                TouchEnipDecription decDescription = null;
+                TouchEnipDecription description = null;
                 if (x < EnipDescriptions.Count)
                 {
-                    decDescription = EnipDescriptions[x] as TouchEnipDecription;
+                    description = EnipDescriptions[x] as TouchEnipDecription;
                 }
                 else
                 {
-                    decDescription = new TouchEnipDecription();
+                    description = new TouchEnipDecription();
                 }
-                ModbusBitConverter.GetBytes(decDescription.VoltageCoefficient).CopyTo(buffer, index);
+                ModbusBitConverter.GetBytes(description.VoltageCoefficient).CopyTo(buffer, index);
                 index += 2;
-                ModbusBitConverter.GetBytes(decDescription.CurrentCoefficient).CopyTo(buffer, index);
+                ModbusBitConverter.GetBytes(description.CurrentCoefficient).CopyTo(buffer, index);
                 index += 2;
             }
             return buffer;
@@ -426,7 +426,7 @@ namespace IED
             index++;
             RequestInterval = ModbusBitConverter.ToUInt16(data, index);
             index += 2;
-            DiscreteInput4Duration = (data[index]);
+            DiscreteInput4Duration = data[index];
             index++;
             DiscreteInput5Duration = data[index];
             index++;
@@ -509,7 +509,7 @@ namespace IED
             var enipPosition = 1088 + index;
             for (var z = 0; z < EnipDescriptions.Size; ++z)
             {
-                var decDescription = new TouchEnipDecription
+                var description = new TouchEnipDecription
                 {
                     EnipAddress = (byte) ModbusBitConverter.ToUInt16(data, index)
                 };
@@ -528,16 +528,16 @@ namespace IED
                     }
                 }
 
-                decDescription.Text = builder.ToString();
-                index += 32;
-                EnipDescriptions.Add(decDescription);
+                description.Text = builder.ToString();
+                index += TouchEnipDecription.MaximumTextLength;
+                EnipDescriptions.Add(description);
             }
             for (var z = 0; z < EnipDescriptions.Size; ++z)
             {
-                var decDescription = (TouchEnipDecription) EnipDescriptions[z];
-                decDescription.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, enipPosition);
+                var description = (TouchEnipDecription) EnipDescriptions[z];
+                description.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, enipPosition);
                 enipPosition += 2;
-                decDescription.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, enipPosition);
+                description.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, enipPosition);
                 enipPosition += 2;
             }
             for (var z = EnipDescriptions.Count - 1; z >= 0; --z)

@@ -34,10 +34,10 @@ namespace Es.Devices.Common.Protocols.FT3
 
             _packet = new byte[packetLength];
 
-            _packet[index++] = 5;
-            _packet[index++] = 100;
+            _packet[index++] = FT3.HeaderByte1;
+            _packet[index++] = FT3.HeaderByte2;
             _packet[index++] = _useDataLength ? dataLength : length;
-            _packet[index++] = 0;
+            _packet[index++] = FT3.ControlByte;
             BitConverter.GetBytes(address).CopyTo(_packet, index);
             index += 2;
             _packet[index++] = command;
