@@ -155,7 +155,7 @@ namespace ElleTra.Tests
         public void TouchDiagramBytesAndDiagramFilesReadBackWhole()
         {
             byte[] bytes = ElementTouchSerializer.Serialize(new[] { TouchElement.Create(49, ElementSize.All) }, Color.White);
-            var image = (Bitmap)new MimicDiagramTouch(bytes).Mimics()[0].States[0].imageElement.InitionalImage;
+            var image = (Bitmap)new MimicDiagramTouch(bytes).Mimics()[0].States[0].imageElement.InitialImage;
             Assert.Equal(255, image.GetPixel(0, 0).A);
             Assert.NotNull(TouchElement.Create(49, ElementSize.All, Enumerable.Repeat(new byte[10], 4).ToList()));
 

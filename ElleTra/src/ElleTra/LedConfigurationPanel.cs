@@ -356,11 +356,11 @@ namespace ElleTra
 
 			IndicatorEnipDescription description = null;
 
-			foreach(IndicatorEnipDescription test in configuration.EnipDescriptions)
+			foreach(IndicatorEnipDescription candidate in configuration.EnipDescriptions)
 			{
-				if (test.EnipAddress == configuration.Address)
+				if (candidate.EnipAddress == configuration.Address)
 				{
-					description = test;
+					description = candidate;
 					break;
 				}
 			}
@@ -384,11 +384,11 @@ namespace ElleTra
 
 			for (i = 0; i < configuration.EnipDescriptions.Count; i++)
 			{
-				IndicatorEnipDescription test = configuration.EnipDescriptions[i];
+				IndicatorEnipDescription candidate = configuration.EnipDescriptions[i];
 
-				if (test.EnipAddress == configuration.Address)
+				if (candidate.EnipAddress == configuration.Address)
 				{
-					description = test;
+					description = candidate;
 					break;
 				}
 			}

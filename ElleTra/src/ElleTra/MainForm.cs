@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using SolvoZa;
-using SolvoZa;
 using IED;
 using ElleTra.Properties;
 using IED.MimicDiagram;

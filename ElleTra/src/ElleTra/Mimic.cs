@@ -52,10 +52,10 @@ namespace ElleTra
     /// </summary>
     public struct ImageElement
     {
-        public byte Heigth;
+        public byte Height;
         public byte Width;
         public Int32 Size;
-        public Image InitionalImage;
+        public Image InitialImage;
     }
 
     /// <summary>
@@ -68,13 +68,13 @@ namespace ElleTra
     };
 
     /// <summary>
-    /// Mimic object sctructure
+    /// Mimic object structure
     /// </summary>
     public struct MimicObject
     {
         public byte id;
         public byte imageWidth;
-        public byte imageHeigth;
+        public byte imageHeight;
         public byte X;
         public byte Y;
         public byte stateCount;

@@ -21,7 +21,7 @@ namespace ElleTra
                 Array.Copy(telretor5Mimic, table, table.Length);
                 index += table.Length;
                 Array.Copy(telretor5Mimic, index, nameConnectionsBytes, 0, nameConnectionsBytes.Length);
-                index += 15;
+                index += nameConnectionsBytes.Length;
                 countObjects = telretor5Mimic[index];
                 mimicObjects = new MimicObject[countObjects];
 
@@ -30,7 +30,7 @@ namespace ElleTra
                 {
                     mimicObjects[i].id = telretor5Mimic[index++];
                     mimicObjects[i].imageWidth = telretor5Mimic[index++];
-                    mimicObjects[i].imageHeigth = telretor5Mimic[index++];
+                    mimicObjects[i].imageHeight = telretor5Mimic[index++];
                     mimicObjects[i].X = telretor5Mimic[index++];
                     mimicObjects[i].Y = telretor5Mimic[index++];
                     mimicObjects[i].stateCount = telretor5Mimic[index++];
@@ -51,13 +51,13 @@ namespace ElleTra
                         }
                         else  index++;
 
-                        index += MasToImage(telretor5Mimic, index, i, j);
+                        index += ReadImage(telretor5Mimic, index, i, j);
                     }
 
-                    byte numLable = telretor5Mimic[index];
+                    byte labelCount = telretor5Mimic[index];
                     index++;
                     mimicObjects[i].label = new List<byte[]>();
-                    for (int j = 0; j < numLable; j++)
+                    for (int j = 0; j < labelCount; j++)
                     {
                         byte[] bytes = new byte[LEN_SIGN];
                         Array.Copy(telretor5Mimic, index, bytes, 0, LEN_SIGN);
@@ -77,37 +77,37 @@ namespace ElleTra
             return mimicObjects;
         }
 
-        private int MasToImage(byte[] img, int startAddress, int objectIndex, int stateIndex)
+        private int ReadImage(byte[] img, int startAddress, int objectIndex, int stateIndex)
         {
             byte[] palette = new byte[] { 0, 85, 170, 255 };
-            byte Heigth = img[startAddress];
-            mimicObjects[objectIndex].States[stateIndex].imageElement.Heigth = Heigth;
+            byte Height = img[startAddress];
+            mimicObjects[objectIndex].States[stateIndex].imageElement.Height = Height;
             byte Width = img[1 + startAddress];
             mimicObjects[objectIndex].States[stateIndex].imageElement.Width = Width;
             int Size = (img[2 + startAddress] << 8) + img[3 + startAddress];
             mimicObjects[objectIndex].States[stateIndex].imageElement.Size = Size;
             int color = (img[4 + startAddress] << 8) + img[5 + startAddress];
             mimicObjects[objectIndex].States[stateIndex].colorValue = (UInt16)color;
-            Bitmap imgOut = new Bitmap(Width, Heigth);
+            Bitmap imgOut = new Bitmap(Width, Height);
 
             int i = 0;
-            int currentIndex = Width * Heigth;
+            int pixelCount = Width * Height;
             int index = 0;
-            while (index < currentIndex)
+            while (index < pixelCount)
             {
                 byte num = img[6 + i + startAddress];
                 int rgb = (num >> 6) & 0x03;
-                int iCount = num & 0x3F;
+                int runLength = num & 0x3F;
                 i++;
-                for (int j = 0; j < iCount; j++)
+                for (int j = 0; j < runLength; j++)
                 {
                     int y = (index + j) / Width;
                     int x = (index + j) - y * Width;
                     imgOut.SetPixel(x, y, Color.FromArgb(palette[rgb], palette[rgb], palette[rgb]));
                 }
-                index += iCount;
+                index += runLength;
             }
-            mimicObjects[objectIndex].States[stateIndex].imageElement.InitionalImage = imgOut;
+            mimicObjects[objectIndex].States[stateIndex].imageElement.InitialImage = imgOut;
             return 6 + i;
         }
     }

@@ -125,9 +125,9 @@ namespace ElleTra
                 pictureBox.Selected += (s, e) => OnStateSelected();
             }
 
-            _overlayForm.DragEnter += _DragEnter;
-            _overlayForm.DragOver += _DragOver;
-            _overlayForm.DragDrop += _DragDrop;
+            _overlayForm.DragEnter += overlayForm_DragEnter;
+            _overlayForm.DragOver += overlayForm_DragOver;
+            _overlayForm.DragDrop += overlayForm_DragDrop;
             _overlayForm.DragLeave += (s, e) => _overlayForm.Hide();
             _overlayForm.FormClosing += (s, e) =>
             {
@@ -462,7 +462,7 @@ namespace ElleTra
             SolvoZa.ColorBox.Draw(e.Graphics, bounds, colorBox.BackColor, tableLayoutPanel1.BackColor);
         }
 
-        void _DragEnter(object sender, DragEventArgs e)
+        void overlayForm_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(DragState).ToString()))
             {
@@ -470,7 +470,7 @@ namespace ElleTra
             }
         }
 
-        void _DragOver(object sender, DragEventArgs e)
+        void overlayForm_DragOver(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(DragState).ToString()))
             {
@@ -506,7 +506,7 @@ namespace ElleTra
             }
         }
 
-        void _DragDrop(object sender, DragEventArgs e)
+        void overlayForm_DragDrop(object sender, DragEventArgs e)
         {
             DragState dragState = (DragState)e.Data.GetData(typeof(DragState));
 

@@ -103,8 +103,8 @@ namespace ElleTra
                 reader.Skip();
                 return;
             }
-            model = type == 52 ? IndicatorModel.Touch : IndicatorModel.Mimic;
-            if (type == 52)
+            model = type == (int)IndicatorModel.Touch ? IndicatorModel.Touch : IndicatorModel.Mimic;
+            if (type == (int)IndicatorModel.Touch)
                 ReadTouchMimicXML(reader);
             else
                 ReadMimicXML(reader);
@@ -277,7 +277,7 @@ namespace ElleTra
                 writer.WriteAttributeString("Id", objTouch.Id.ToString(CultureInfo.InvariantCulture));
                 writer.WriteAttributeString("X", objTouch.X.ToString(CultureInfo.InvariantCulture));
                 writer.WriteAttributeString("Y", objTouch.Y.ToString(CultureInfo.InvariantCulture));
-                writer.WriteAttributeString("Type", ((int)(model)).ToString());
+                writer.WriteAttributeString("Type", ((int)model).ToString());
 
                 if (hasDiscretes)
                 {

@@ -427,26 +427,26 @@ namespace ElleTra
         {
             bool updated = false;
 
-            bool kilo_v = description.VoltageCoefficient >= 1000;
-            bool kilo_i = description.CurrentCoefficient >= 1000;
+            bool hasKiloVoltCoefficient = description.VoltageCoefficient >= 1000;
+            bool hasKiloAmpereCoefficient = description.CurrentCoefficient >= 1000;
 
-            if (kilo_i && (UInt16)_configuration.CurrentScale < (Int32)IndicatorScale.Kilo)
+            if (hasKiloAmpereCoefficient && _configuration.CurrentScale < IndicatorScale.Kilo)
             {
                 updated = true;
                 _configuration.CurrentScale = IndicatorScale.Kilo;
             }
-            if (kilo_v && (UInt16)_configuration.VoltageScale < (Int32)IndicatorScale.Kilo)
+            if (hasKiloVoltCoefficient && _configuration.VoltageScale < IndicatorScale.Kilo)
             {
                 updated = true;
                 _configuration.VoltageScale = IndicatorScale.Kilo;
             }
 
-            if (kilo_i && kilo_v && (UInt16)_configuration.PowerScale < (Int32)IndicatorScale.Mega)
+            if (hasKiloAmpereCoefficient && hasKiloVoltCoefficient && _configuration.PowerScale < IndicatorScale.Mega)
             {
                 updated = true;
                 _configuration.PowerScale = IndicatorScale.Mega;
             }
-            else if ((kilo_i || kilo_v) && (UInt16)_configuration.PowerScale < (Int32)IndicatorScale.Kilo)
+            else if ((hasKiloAmpereCoefficient || hasKiloVoltCoefficient) && _configuration.PowerScale < IndicatorScale.Kilo)
             {
                 updated = true;
                 _configuration.PowerScale = IndicatorScale.Kilo;

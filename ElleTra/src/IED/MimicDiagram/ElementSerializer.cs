@@ -188,9 +188,9 @@ namespace IED.MimicDiagram
             // Create the pixel map for the gray scale image
             BitmapData bitmapData = convertedBitmap.LockBits(new Rectangle(0, 0, convertedBitmap.Width, convertedBitmap.Height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
             
-            byte[] depixelate = new byte[bitmapData.Height * bitmapData.Stride];
+            byte[] pixels = new byte[bitmapData.Height * bitmapData.Stride];
             
-            Marshal.Copy(bitmapData.Scan0, depixelate, 0, depixelate.Length);
+            Marshal.Copy(bitmapData.Scan0, pixels, 0, pixels.Length);
 
             for (int i = 0; i < convertedBitmap.Width; i++)
             {
@@ -206,12 +206,12 @@ namespace IED.MimicDiagram
                         break;
                      }
                   }
-                  depixelate[(j * bitmapData.Stride) + i] = (byte)pixel;
+                  pixels[(j * bitmapData.Stride) + i] = (byte)pixel;
                 }
             }
 
             // Copy the bytes back to the bitmap
-            Marshal.Copy(depixelate, 0, bitmapData.Scan0, depixelate.Length);
+            Marshal.Copy(pixels, 0, bitmapData.Scan0, pixels.Length);
 
             // Clean up and return the new image
             convertedBitmap.UnlockBits(bitmapData);
@@ -225,105 +225,105 @@ namespace IED.MimicDiagram
       {
          try
          { 
-            List<byte> list = new List<byte>();
+            List<byte> elementsData = new List<byte>();
             List<int> LL = new List<int>();
-            List<byte> list1 = new List<byte>();
-            List<byte> list2 = new List<byte>();
-            List<byte> list3 = new List<byte>();
+            List<byte> elementData = new List<byte>();
+            List<byte> statesData = new List<byte>();
+            List<byte> stateData = new List<byte>();
 
             byte[] empty = new byte[0];
 
-            list.Add((byte)0);
+            elementsData.Add((byte)0);
             int n = 0;
             byte flag = 0;
 
             foreach (TouchElement element in elements)
             {
-                list1.Clear();
-                list[0] += 1;
-                LL.Add(LEN_TABLE_OBJ + LEN_NAME + list.Count);
-                list1.Add((byte)element.Id);
-                list1.Add((byte)element.InitialImage.Width);
-                list1.Add((byte)element.InitialImage.Height);
-                list1.Add((byte)element.X);
-                list1.Add((byte)element.Y);
-                list3.Clear();
-                list3.Add((byte)0);
-                list3.Add((byte)0);
+                elementData.Clear();
+                elementsData[0] += 1;
+                LL.Add(LEN_TABLE_OBJ + LEN_NAME + elementsData.Count);
+                elementData.Add((byte)element.Id);
+                elementData.Add((byte)element.InitialImage.Width);
+                elementData.Add((byte)element.InitialImage.Height);
+                elementData.Add((byte)element.X);
+                elementData.Add((byte)element.Y);
+                stateData.Clear();
+                stateData.Add((byte)0);
+                stateData.Add((byte)0);
 
                 int ok = 0;
 
-                list2.Clear();
+                statesData.Clear();
                 foreach (State state in element.States)
                 {
                     
-                    Discrete[] discr;
-                    discr = state.Discretes.ToArray();
-                    if (discr.Length > 0)
+                    Discrete[] discretes;
+                    discretes = state.Discretes.ToArray();
+                    if (discretes.Length > 0)
                     {
-                        if (list2.Count == 0)
+                        if (statesData.Count == 0)
                         {
-                            list2.Add((byte)0);
+                            statesData.Add((byte)0);
                         }
-                        list3.Clear();
-                        list3.Add((byte)0);
-                        list3.Add((byte)0);
+                        stateData.Clear();
+                        stateData.Add((byte)0);
+                        stateData.Add((byte)0);
                         for (n = 0; n < state.Discretes.Count; n++)
                         {
-                            byte discrete = (byte)((discr[n].Number << 1) | (discr[n].State ? 1 : 0));
-                            list3.Add(discrete);
-                            list3[1] += 1;
+                            byte discrete = (byte)((discretes[n].Number << 1) | (discretes[n].State ? 1 : 0));
+                            stateData.Add(discrete);
+                            stateData[1] += 1;
                         }
                         byte[] arr = ImageParse(state.Image, state.Color);
-                        list3.AddRange(arr);
-                        list2.AddRange(list3);
+                        stateData.AddRange(arr);
+                        statesData.AddRange(stateData);
                         ok = 1;
                         flag++;
-                        list2[0] += 1;
+                        statesData[0] += 1;
                     }
                 }
-                list1.AddRange(list2);
+                elementData.AddRange(statesData);
                 if (ok == 0)
                 {
-                    list3[0] = (byte)0;
-                    list3.Add(0);
-                    list3.Add(0);
+                    stateData[0] = (byte)0;
+                    stateData.Add(0);
+                    stateData.Add(0);
                     byte[] arr = element.Id == 255 ? ImageParse(element.InitialImage, color) : ImageParse(element.InitialImage, element.States[0].Color);
-                    list3.AddRange(arr);
-                    list2.AddRange(list3);
-                    list2[0]++;
-                    list1.AddRange(list2.ToArray());
+                    stateData.AddRange(arr);
+                    statesData.AddRange(stateData);
+                    statesData[0]++;
+                    elementData.AddRange(statesData.ToArray());
                 }
-                list1.Add((byte)element.Labels.Length);
+                elementData.Add((byte)element.Labels.Length);
                 n = 0;
                 for (; n < element.Labels.Length; n++)
                 {
                     byte[] label = System.Text.Encoding.Default.GetBytes(element.Labels[n]);
-                    list1.AddRange(label);
+                    elementData.AddRange(label);
                     empty = new byte[LEN_SIGN - label.Length];
-                    list1.AddRange(empty);
+                    elementData.AddRange(empty);
                 }
-                list.AddRange(list1);               
+                elementsData.AddRange(elementData);               
             }
 
             string name = "";
             n = 0;
-            List<byte> list4 = new List<byte>();
+            List<byte> result = new List<byte>();
             for (; (n < LL.Count) && (n < LEN_TABLE_OBJ / 2); n++)
             {
-                list4.Add((byte)((LL[n] >> 8) & 0xFF));
-                list4.Add((byte)(LL[n] & 0xFF));
+                result.Add((byte)((LL[n] >> 8) & 0xFF));
+                result.Add((byte)(LL[n] & 0xFF));
             }
-            empty = new byte[LEN_TABLE_OBJ - list4.Count];
-            list4.AddRange(empty);
+            empty = new byte[LEN_TABLE_OBJ - result.Count];
+            result.AddRange(empty);
 
-            byte[] arrr = System.Text.Encoding.Default.GetBytes(name);
-            list4.AddRange(arrr);
+            byte[] nameBytes = System.Text.Encoding.Default.GetBytes(name);
+            result.AddRange(nameBytes);
             empty = new byte[LEN_NAME - name.Length];
-            list4.AddRange(empty);
+            result.AddRange(empty);
 
-            list4.AddRange(list);
-            return list4.ToArray();
+            result.AddRange(elementsData);
+            return result.ToArray();
          }
          catch (Exception)
          {

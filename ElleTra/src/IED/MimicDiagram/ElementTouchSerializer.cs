@@ -46,7 +46,7 @@ namespace IED.MimicDiagram
 
                             foreach ( var tsPos in mimic.States[j].tsPos )
                             {
-                                bool polarity = tsPos.tsPol == 1 ? true : false;
+                                bool polarity = tsPos.tsPol == 1;
 
                                 if ( discretes[j] == null )
                                 {
