@@ -69,10 +69,10 @@ namespace ElleTra
 
         IndicatorDecimals GetDecimals(ComboBox cmbDecimals)
         {
-            bool flag = (string)cmbDecimals.Items[0] == Localization.Auto;
+            bool hasAuto = (string)cmbDecimals.Items[0] == Localization.Auto;
             if (cmbDecimals.SelectedIndex < 0 || cmbDecimals.SelectedIndex > 4)
-                return (flag) ? IndicatorDecimals.Auto : IndicatorDecimals.Three;
-            return (IndicatorDecimals)(ushort)((flag) ? cmbDecimals.SelectedIndex : cmbDecimals.SelectedIndex + 1);
+                return hasAuto ? IndicatorDecimals.Auto : IndicatorDecimals.Three;
+            return (IndicatorDecimals)(ushort)(hasAuto ? cmbDecimals.SelectedIndex : cmbDecimals.SelectedIndex + 1);
         }
 
         void SetScale(ComboBox cmbScale, IndicatorScale value)
@@ -82,8 +82,8 @@ namespace ElleTra
 
         void SetDecimals(ComboBox cmbDecimals, IndicatorDecimals value)
         {
-            bool flag = (string)cmbDecimals.Items[0] == Localization.Auto;
-            ControlManager.SetSelectedIndex(cmbDecimals, (flag) ? (ushort)value : (ushort)value - 1);
+            bool hasAuto = (string)cmbDecimals.Items[0] == Localization.Auto;
+            ControlManager.SetSelectedIndex(cmbDecimals, hasAuto ? (ushort)value : (ushort)value - 1);
         }
 
         #endregion Common

@@ -136,8 +136,8 @@ namespace Es.Devices.Common.Protocols.FT3
                 }
 
                 // Если данных больше, то копируем только то, что нужно, остальное будет обработано в следующей итерации
-                var length2 = ResponseLength - ReceivedLength;
-                Array.Copy(data, 0, Response, ReceivedLength, length2);
+                var remainingLength = ResponseLength - ReceivedLength;
+                Array.Copy(data, 0, Response, ReceivedLength, remainingLength);
 
                 Check(Response);
                 return DataProcessResult.Full;

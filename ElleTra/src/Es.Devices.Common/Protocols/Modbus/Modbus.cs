@@ -108,13 +108,13 @@ namespace Es.Devices.Common.Protocols.Modbus
             var length = Math.Min(bytes.Length, ResponseLength - ReceivedLength);
             Array.Copy(bytes, 0, Response, ReceivedLength, length);
             ReceivedLength += length;
-            var result2 = _response.Process(Response, ReceivedLength);
-            if (result2 == DataProcessResult.Full || result2 == DataProcessResult.Exception)
+            var responseResult = _response.Process(Response, ReceivedLength);
+            if (responseResult == DataProcessResult.Full || responseResult == DataProcessResult.Exception)
             {
                 Data = _response.Data;
                 Check(Response);
             }
-            return result2;
+            return responseResult;
         }
 
         private void Check(byte[] bytes)
